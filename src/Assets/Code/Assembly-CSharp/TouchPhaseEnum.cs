@@ -1,0 +1,8 @@
+public enum TouchPhaseEnum
+{
+    BEGAN,
+    MOVED,
+    STATIONARY,
+    ENDED,
+    CANCELED
+}

@@ -1,0 +1,8 @@
+public enum eCarSlot
+{
+    Front,
+    Top,
+    Bottom,
+    Back,
+    Misc
+}

@@ -1,0 +1,7 @@
+public enum eCondition
+{
+    Healthy,
+    Sick,
+    PassedOut,
+    Dead
+}

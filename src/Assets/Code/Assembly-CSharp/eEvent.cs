@@ -1,0 +1,11 @@
+public enum eEvent
+{
+    Resource,
+    Damage,
+    Sickness,
+    POI,
+    Tombstone,
+    Weather,
+    Combat,
+    Special
+}

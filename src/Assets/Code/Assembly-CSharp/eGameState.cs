@@ -1,0 +1,10 @@
+public enum eGameState
+{
+    Title,
+    Road,
+    Hunting,
+    PauseMenu,
+    CityMenu,
+    Convo,
+    Other
+}

@@ -1,0 +1,6 @@
+public enum eHordeApproach
+{
+    Sneak,
+    Fight,
+    Merc
+}

@@ -1,0 +1,7 @@
+public enum eHordeDisposition
+{
+    Docile,
+    Alert,
+    Agitated,
+    Ravenous
+}

@@ -1,0 +1,7 @@
+public enum eHordeSize
+{
+    Small,
+    Moderate,
+    Large,
+    Massive
+}

@@ -1,0 +1,9 @@
+public enum eMoveState
+{
+    Calculate,
+    EarlyMessage,
+    Moving,
+    Message,
+    Delay,
+    Off
+}

@@ -1,0 +1,6 @@
+public enum ePace
+{
+    Slow,
+    Normal,
+    Fast
+}

@@ -1,0 +1,6 @@
+public enum eRation
+{
+    Small,
+    Medium,
+    Large
+}

@@ -1,0 +1,7 @@
+public enum eTimeChange
+{
+    Normal,
+    Rest,
+    City,
+    Trade
+}

@@ -1,0 +1,9 @@
+public enum eWeather
+{
+    Normal,
+    Rain,
+    Blizzard,
+    Sand,
+    Heat,
+    Fog
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class CombatTech{
+    public string name;
+    public string description;
+    public bool bOn;
+}

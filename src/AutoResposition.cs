@@ -1,0 +1,58 @@
+using UnityEngine;
+
+public class AutoResposition : MonoBehaviour
+{
+	public bool onEdge;
+
+	private void Start()
+	{
+		if (!GameManager.AutoReposition)
+		{
+			return;
+		}
+		float width = 0f;
+		if (base.GetComponent<SpriteRoot>() != null)
+		{
+			width = base.GetComponent<SpriteRoot>().width * base.transform.localScale.x;
+		}
+		else if (base.GetComponent<SpriteText>() != null)
+		{
+			float minX = 0f;
+			float maxX = 0f;
+			Vector3[] vertices = base.GetComponent<SpriteText>().GetVertices();
+			foreach (Vector3 vector in vertices)
+			{
+				if (vector.x < minX)
+				{
+					minX = vector.x;
+				}
+				if (vector.x > maxX)
+				{
+					maxX = vector.x;
+				}
+			}
+			width = maxX - minX;
+		}
+		else
+		{
+			Debug.Log("I can't reposition this because I am too dumb");
+		}
+		float posX = base.transform.position.x;
+		float screenWidth = GameManager.ScreenWorldSize.x;
+		if (onEdge)
+		{
+			if (posX >= 0f)
+			{
+				base.transform.position = new Vector3((posX + width / 2f) / 512f * (screenWidth / 2f) - width / 2f, base.transform.position.y, base.transform.position.z);
+			}
+			else
+			{
+				base.transform.position = new Vector3((posX - width / 2f) / 512f * (screenWidth / 2f) + width / 2f, base.transform.position.y, base.transform.position.z);
+			}
+		}
+		else
+		{
+			base.transform.position = new Vector3(posX * GameManager.WidthScale, base.transform.position.y, base.transform.position.z);
+		}
+	}
+}

@@ -1,0 +1,5 @@
+public class FacebookInterface {
+	
+	public static void PostOnWall(string Caption, string Description) {
+	}
+}

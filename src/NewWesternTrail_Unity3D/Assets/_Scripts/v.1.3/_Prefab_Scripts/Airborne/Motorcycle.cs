@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Motorcycle : MonoBehaviour {
+	// Pseudo-childed object
+	public GameObject playerPos;
+	
+	void OnDestroy()
+	{
+		playerPos = null;
+	}
+}
