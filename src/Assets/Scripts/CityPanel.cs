@@ -35,12 +35,12 @@ public class CityPanel : MonoBehaviour
 		}
 		
 		//If player is traveling to the town by vehicle, generate the initial markets and jobs
-		if(Stats.LocationState == (int)Stats.LocationType.LOC_Traveling)
+		if(Stats.LocationState == (int)Stats.eMapLocation.LocationState_Traveling)
 		{
 			Market.GenerateMarket();
 			Market.GenerateJobs();
 			Market.Save();
-			Stats.LocationState = (int)Stats.LocationType.LOC_City;
+			Stats.LocationState = (int)Stats.eMapLocation.LocationState_City;
 			if(Stats.Distance != 0)
 				SkullInfo.Instance.Increment(eSkull.Visit_Towns);
 		}
@@ -54,7 +54,7 @@ public class CityPanel : MonoBehaviour
 	public void VisitCity()
 	{
 		//If player is traveling to the town by vehicle, generate the initial markets and jobs
-		if(Stats.LocationState == (int)Stats.LocationType.LOC_Traveling)
+		if(Stats.LocationState == (int)Stats.eMapLocation.LocationState_Traveling)
 		{
 			//Generating the towns' markets and jobs
 			Market.GenerateMarket();
@@ -62,7 +62,7 @@ public class CityPanel : MonoBehaviour
 			Market.Save();
 			
 			//Setting their location to in town
-			Stats.LocationState = (int)Stats.LocationType.LOC_City;
+			Stats.LocationState = (int)Stats.eMapLocation.LocationState_City;
 			if(Stats.Distance != 0) 
 				SkullInfo.Instance.Increment(eSkull.Visit_Towns);
 		}

@@ -3,5 +3,7 @@ public enum eCondition
     Healthy,
     Sick,
     PassedOut,
-    Dead
+    Dead,
+    Fine = Healthy,
+    Normal = Healthy
 }

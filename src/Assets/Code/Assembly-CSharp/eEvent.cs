@@ -7,5 +7,6 @@ public enum eEvent
     Tombstone,
     Weather,
     Combat,
-    Special
+    Special,
+    Random = Resource
 }

@@ -2,5 +2,6 @@ public enum eRation
 {
     Small,
     Medium,
-    Large
+    Large,
+    None = Small
 }

@@ -40,5 +40,7 @@ public enum eSkull
     Collect_Food,
     Collect_Money,
     Collect_Medkits,
-    Collect_Ammo
+    Collect_Ammo,
+    NULL = None,
+    MAX_SKULL = Collect_Ammo
 }

@@ -1,0 +1,76 @@
+// The boot scene "GameInitializer": the persistent core (CoreStuff with its info objects, GameManager) and GameInitilizer.
+using UnityEngine;
+
+public static partial class Levels
+{
+	static GameObject Info<T>(out T component) where T : Component
+	{
+		GameObject prefab = Make.Prefab(typeof(T).Name);
+		component = prefab.AddComponent<T>();
+		return prefab;
+	}
+
+	static void Boot()
+	{
+		Make.Camera();
+		GameObject core = Make.Obj("Core");
+		CoreStuff coreStuff = core.AddComponent<CoreStuff>();
+
+		Stats stats;
+		SkullInfo skulls;
+		POIinfo pois;
+		Epitaphs epitaphs;
+		Achievements achievements;
+		CarUpgrades upgrades;
+		CombatTraining training;
+		EndlessModifiers modifiers;
+		GameObject[] info = new GameObject[] { Info(out stats), Info(out skulls), Info(out pois), Info(out epitaphs), AudioPrefab(), Info(out achievements), Info(out upgrades), Info(out training), Info(out modifiers) };
+		FillAchievements(achievements);
+		FillCarUpgrades(upgrades);
+		FillCombatTraining(training);
+		FillEndlessModifiers(modifiers);
+		foreach (GameObject go in info)
+			foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
+				Make.Fill(c);
+		coreStuff.infoObjects = info;
+
+		GameManager manager = Make.Add<GameManager>("GameManager", core);
+		GameObject transition = Make.Prefab("Transition");
+		transition.AddComponent<Transition>();
+		manager.transitionPrefab = transition;
+		GameObject timePopup = Make.Prefab("TimePopup");
+		Make.Fill(timePopup.AddComponent<TimePopup>());
+		manager.timePopupPrefab = timePopup;
+		Make.Fill(manager);
+
+		GameInitilizer init = Make.Add<GameInitilizer>("GameInitilizer");
+		GameObject steam = Make.Prefab("Steamworks");
+		steam.AddComponent<Steamworks>();
+		init.SteamworksPrefab = steam;
+	}
+
+	// AudioManager with its music, sound and click sources and the options panel (volume sliders and toggles)
+	static GameObject AudioPrefab()
+	{
+		GameObject prefab = Make.Prefab("AudioManager");
+		AudioManager audio = prefab.AddComponent<AudioManager>();
+		audio.music = Make.Add<AudioSource>("Music", prefab);
+		audio.sfx = Make.Add<AudioSource>("SFX", prefab);
+		audio.click = Make.Add<AudioSource>("Click", prefab);
+		GameObject options = Make.Obj("Options", prefab);
+		audio.VolumeControl = options;
+		Make.Text("Title", options, "Options");
+		audio.musicSlider = Make.Button<UISlider>("MusicVolume", options, "Music", null, null);
+		audio.sfxSlider = Make.Button<UISlider>("SFXVolume", options, "Sound", null, null);
+		audio.clickSlider = Make.Button<UISlider>("ClickVolume", options, "Clicks", null, null);
+		Make.Button("Twitter", options, "Twitter", audio, "ToggleTwitter");
+		audio.twitterText = Make.Text("TwitterText", options);
+		audio.swarmObj = Make.Button("Swarm", options, "Swarm", audio, "ToggleSwarm").gameObject;
+		audio.swarmText = Make.Text("SwarmText", options);
+		audio.controlObj = Make.Button("Controls", options, "Controls", audio, "ToggleControls").gameObject;
+		audio.controlText = Make.Text("ControlText", options);
+		Make.Button("ResetAllData", options, "Reset All Data", audio, "ResetAllData");
+		Make.Button("Done", options, "Done", audio, "Done");
+		return prefab;
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+// the title's Extras menu, which can also buy the expansion (see Stats.AwardPurchase)
+public class Extras : MonoBehaviour
+{
+	public static Extras Instance;
+	
+	public GameObject storePopup;
+	public BetterPanelManager panelManager;
+	public GameObject titlePanel;
+	
+	void Awake()
+	{
+		Instance = this;
+	}
+}

@@ -1,0 +1,36 @@
+// Stand-in for EZ GUI / SpriteManager 2 (Above and Beyond Software): SpriteRoot, the base of every sprite (size, hiding, truncation), and SimpleSprite.
+using UnityEngine;
+
+public class SpriteRoot : MonoBehaviour
+{
+	public float width;
+	public float height;
+	bool hidden;
+	float rightFraction = 1f;
+
+	public void SetSize(float w, float h)
+	{
+		width = w;
+		height = h;
+	}
+
+	public void Hide(bool tf)
+	{
+		hidden = tf;
+	}
+
+	public bool IsHidden()
+	{
+		return hidden;
+	}
+
+	// shows only the left fraction (0..1) of the sprite
+	public void TruncateRight(float pct)
+	{
+		rightFraction = pct < 0f ? 0f : pct > 1f ? 1f : pct;
+	}
+}
+
+public class SimpleSprite : SpriteRoot
+{
+}

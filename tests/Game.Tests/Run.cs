@@ -1,0 +1,53 @@
+// Test helper: a game run through the host's own builders and frame loop, with its save folder in a temp directory.
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class Run : IDisposable
+{
+	public StringWriter Output = new StringWriter();
+	public Session Session;
+	string dir;
+
+	public Run(string level = "GameInitializer", int seed = 1, bool debug = false, string dataDir = null)
+	{
+		dir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+		Session = new Session(Output, seed, debug);
+		Session.Start(level);
+	}
+
+	public string DataDir { get { return dir; } }
+
+	public string Show()
+	{
+		return Session.Show();
+	}
+
+	public Run Do(params string[] commands)
+	{
+		foreach (string c in commands)
+			Session.Run(c);
+		return this;
+	}
+
+	public Run Click(string name)
+	{
+		Assert.True(Session.Click(name), "no active button " + name + "\n" + Show());
+		Session.Frame();
+		return this;
+	}
+
+	public Run Wait(int frames)
+	{
+		Session.Wait(frames);
+		return this;
+	}
+
+	public void Dispose()
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
+	}
+}
