@@ -30,7 +30,8 @@ public static partial class Levels
 		popup.SetActive(false);
 		title.newGamePopup = popup;
 
-		TitleExtras(manager, title);
+		TitleGame(manager, title);
+		TitleMeta(manager, title);
 		title.nextPanel = title.nextPanel ?? Make.Obj("NextPanel", root);
 		title.loadoutPanel = title.loadoutPanel ?? Make.Obj("LoadoutPanel", root);
 		title.expansionPanel = title.expansionPanel ?? Make.Obj("ExpansionPanel", root);
@@ -44,8 +45,9 @@ public static partial class Levels
 		manager.panels = Panels(titleObj, title.nextPanel, title.loadoutPanel, title.expansionPanel, title.tutorialPanel1, title.tutorialPanel2, title.tutorialPanel3, title.tutorialPanel4);
 	}
 
-	// the title's other panels (party naming, endless loadout, store, journal, high scores, achievements, tutorial)
-	static partial void TitleExtras(BetterPanelManager manager, TitlePanel title);
+	// the title's other panels: party naming and tutorial (TitleGame); endless loadout, store, journal, high scores, achievements, skulls (TitleMeta)
+	static partial void TitleGame(BetterPanelManager manager, TitlePanel title);
+	static partial void TitleMeta(BetterPanelManager manager, TitlePanel title);
 
 	public static QuavivoPanel[] Panels(params GameObject[] panels)
 	{
