@@ -7,7 +7,7 @@ public class TravelGoal : CollidableObject
 		if(other.GetComponent<Obstacle>())
 		{
 			LevelManager.RemoveCollidableObject(other.GetComponent<Obstacle>());
-			Object.Destroy(other);
+			Object.Destroy(other.gameObject);
 		}
 	}
 }

@@ -87,6 +87,7 @@ public class Player : PlayerObject
 				Stats.players[2].Kill();
 				Stats.players[3].Kill();
 				Stats.players[4].Kill();
+				Stats.CurrentCombat = string.Empty;
 				
 				Stats.Save();
 				
