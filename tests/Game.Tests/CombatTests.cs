@@ -1,0 +1,365 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The Combat scene (J35, J39-J45): a saved fight continued from the title, played with mouse drags and keys until it ends.
+public class CombatTests
+{
+	// a game saved in the middle of a fight, taken up with Title's Continue; the fight's start screen is showing
+	static Run Continue(string template, Action setup = null)
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		using (new Run(dataDir: dir).Wait(100))
+		{
+			Stats.ClearSaveGame();
+			foreach (string name in new[] { "Ann", "Bo", "Cy", "Di", "Ed" })
+				Stats.NewPlayer(name);
+			Stats.NotCleared = true;
+			Stats.Ammo = 60;
+			Stats.CurrentCombat = template;
+			if (setup != null)
+				setup();
+			Stats.Save();
+		}
+		return new Run(dataDir: dir).Wait(100).Click("Continue").Wait(20);
+	}
+
+	// past the start screen's instructions (the tutorial has none)
+	static Run Begin(Run run)
+	{
+		if (run.Session.Find<UIButton>("Next") != null)
+			run.Click("Next");
+		return Stats.bTutorial ? run : run.Click("Start");
+	}
+
+	static T[] All<T>() where T : UnityEngine.Object
+	{
+		return (T[])UnityEngine.Object.FindSceneObjectsOfType(typeof(T));
+	}
+
+	static PlayerObject me;
+
+	// the player (as last seen on screen)
+	static PlayerObject Me()
+	{
+		me = All<PlayerObject>().FirstOrDefault() ?? me;
+		return me;
+	}
+
+	static bool Over()
+	{
+		return Application.loadedLevelName != "Combat" || !GameObject.Find("Level");
+	}
+
+	static MonoBehaviour Nearest(Func<MonoBehaviour, bool> alive)
+	{
+		Vector3 me = Me().transform.position;
+		return All<MonoBehaviour>().Where(alive).OrderBy(t => (t.transform.position - me).sqrMagnitude).FirstOrDefault();
+	}
+
+	static bool LiveZombie(MonoBehaviour t)
+	{
+		return t is Zombie && !((Zombie)t).bIsDead;
+	}
+
+	// the player's shot: a drag from the middle of the screen toward the direction, and let go
+	static void Shoot(Run run, Vector3 direction)
+	{
+		direction.z = 0;
+		direction.Normalize();
+		string to = (480 + (int)(direction.x * 40)) + " " + (320 + (int)(direction.y * 40));
+		run.Do("mouse 480 320 down", "mouse " + to + " move", "mouse " + to + " up");
+	}
+
+	// shoots at the nearest target every few frames until the fight is over (or the frames run out)
+	static void Fight(Run run, Func<MonoBehaviour, bool> target, int frames = 2400)
+	{
+		for (int i = 0; i < frames && !Over(); i += 8)
+		{
+			MonoBehaviour t = Nearest(target);
+			if (t != null)
+				Shoot(run, t.transform.position - Me().transform.position);
+			run.Wait(5);
+		}
+	}
+
+	// holds the arrow keys toward a point (on foot, or up and down in the car)
+	static void Steer(Run run, Vector3 d)
+	{
+		run.Do("key A up", "key D up", "key W up", "key S up");
+		if (Mathf.Abs(d.x) > 10)
+			run.Do(d.x > 0 ? "key D hold" : "key A hold");
+		if (Mathf.Abs(d.y) > 10)
+			run.Do(d.y > 0 ? "key W hold" : "key S hold");
+	}
+
+	static string Saved(Run run)
+	{
+		return File.ReadAllText(Path.Combine(run.DataDir, "PlayerPrefs.txt"));
+	}
+
+	[Fact]
+	public void ScavengePicksUpWhatLiesAroundShootsZombiesAndBringsItBackWhenTimeRunsOut()
+	{
+		using (Run run = Continue("ScavengeTemplate"))
+		{
+			Assert.Contains("StartScreen/ScavengeInstructions/Start: Start [button]", run.Show());
+			run.Click("Start");
+			Assert.Equal(new[] { 6, 4 }, new[] { All<Obstacle>().Length, All<Pickup>().Length });
+			Pickup item = (Pickup)Nearest(t => t is Pickup);
+			eResource kind = new[] { eResource.Food, eResource.Scrap, eResource.Money, eResource.Medkit }[(int)item.Type];
+			int before = Stats.GetResource(kind), quantity = item.Quantity;
+			for (int i = 0; i < 300 && item; i += 5)
+			{
+				Steer(run, item.transform.position - Me().transform.position);
+				run.Wait(5);
+			}
+			Steer(run, Vector3.zero);
+			Assert.False(item);
+			Fight(run, LiveZombie);
+
+			Assert.Contains("FinishCombatScreen/ScavengeWin/Text: You found", run.Show());
+			Assert.Equal(before + quantity, Stats.GetResource(kind));
+			Assert.True(Me().EnemiesKilled > 0 && Stats.Ammo < 60);
+			Assert.DoesNotContain("ScavengeTemplate", Saved(run));
+			run.Click("Continue").Wait(20);
+			Assert.Equal("Road", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void TheBearIsOnlySlowedByShotsAndKillsOnContact()
+	{
+		using (Run run = Continue("BearTemplate", () => Stats.Food = 0))
+		{
+			run.Click("Start").Wait(5 * 30 + 10);
+			Bear bear = All<Bear>().Single();
+			float speed = bear.WalkSpeed;
+			for (int i = 0; i < 300 && bear.WalkSpeed == speed; i += 8)
+			{
+				Shoot(run, bear.transform.position - Me().transform.position);
+				run.Wait(5);
+			}
+			Assert.Equal(speed / 2, bear.WalkSpeed);
+			Assert.True(bear);
+			Fight(run, t => false);
+			Assert.Contains("FinishCombatScreen/ScavengeLose/Text: You were attacked", run.Show());
+		}
+	}
+
+	[Fact]
+	public void TheDogIsShotDead()
+	{
+		using (Run run = Continue("DogTemplate"))
+		{
+			run.Click("Start").Wait(5 * 30 + 10);
+			ZombieDog dog = All<ZombieDog>().Single();
+			Fight(run, t => t is ZombieDog && !((ZombieDog)t).bIsDead, 600);
+			Assert.True(dog.bIsDead);
+			Assert.True(60 - Stats.Ammo >= 3);
+		}
+	}
+
+	[Fact]
+	public void ShootoutIsWonByShootingEachBanditWhileHeAims()
+	{
+		using (Run run = Begin(Continue("MediumShootoutTemplate")))
+		{
+			Assert.Equal(5, All<Bandit>().Length);
+			Fight(run, t => t is Bandit && ((Bandit)t).bAiming);
+			Assert.Contains("FinishCombatScreen/ShootoutWin/", run.Show());
+			Assert.Equal(5, Me().EnemiesKilled);
+		}
+	}
+
+	[Theory]
+	[InlineData("DefendTemplate", 15, "DefendWin")]
+	[InlineData("TurretTemplate", 0, "DefendCarLose")]
+	public void DefendAndTurretAreWonByKillingEveryZombieAndLostWhenOneGetsThrough(string template, int kills, string screen)
+	{
+		using (Run run = Begin(Continue(template)))
+		{
+			Fight(run, t => kills > 0 && LiveZombie(t));
+			Assert.Contains("FinishCombatScreen/" + screen + "/", run.Show());
+			Assert.Equal(kills, Me().EnemiesKilled);
+			run.Click("Continue").Wait(20);
+			Assert.Equal("Road", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void DeerCostTheCarFifteenAHitUntilTimeRunsOut()
+	{
+		using (Run run = Begin(Continue("DeerTemplate")))
+		{
+			for (int i = 0; i < 1300 && !Over(); i += 5)
+			{
+				MonoBehaviour deer = All<ZombieDeer>().Where(d => d.transform.position.x > Me().transform.position.x).OrderBy(d => d.transform.position.x).FirstOrDefault();
+				Steer(run, deer == null ? Vector3.zero : Me().transform.position - deer.transform.position);
+				run.Wait(5);
+			}
+			Assert.Equal(0, (100 - Stats.CarHealth) % 15);
+			Assert.Contains(Stats.CarHealth > 0 ? "FinishCombatScreen/DefendWin/" : "FinishCombatScreen/DeerLose/", run.Show());
+		}
+	}
+
+	[Fact]
+	public void ChaseBanditsAreRammedOffTheRoadOrRobTheWreckedCar()
+	{
+		using (Run run = Begin(Continue("ChaseTemplate", () => { Stats.Food = 200; Stats.Scrap = 20; Stats.Money = 100; Stats.Medkit = 5; Stats.Fuel = 50; })))
+		{
+			for (int i = 0; i < 600 && Me().EnemiesKilled == 0; i += 5)
+			{
+				RoadBandit bandit = All<RoadBandit>().FirstOrDefault();
+				Steer(run, bandit == null ? Vector3.zero : new Vector3(0, bandit.transform.position.y - Me().transform.position.y, 0));
+				run.Wait(5);
+			}
+			Assert.Equal(1, Me().EnemiesKilled);
+			Steer(run, Vector3.zero);
+			run.Wait(3000);
+			Assert.Equal(0, Stats.CarHealth);
+			Assert.Contains("FinishCombatScreen/ChaseLose/Text: You get overrun by the bandits.", run.Show());
+		}
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void TravelIsWonAtTheFarSideAndTheTutorialsTravelEndsItsFight(bool tutorial)
+	{
+		using (Run run = Begin(Continue(tutorial ? "" : "TravelTemplate", () => { Stats.bTutorial = tutorial; Stats.TutorialState = tutorial ? 81 : 0; })))
+		{
+			float lastX = 0;
+			for (int i = 0; i < 1800 && !Over(); i += 10)
+			{
+				Fight(run, t => LiveZombie(t) && (t.transform.position - Me().transform.position).magnitude < 250, 8);
+				float x = Me().transform.localPosition.x;
+				Steer(run, new Vector3(100, x - lastX < 3 ? -100 : 0, 0));
+				lastX = x;
+				run.Wait(10);
+			}
+			if (tutorial)
+			{
+				run.Wait(20);
+				Assert.Equal("Title", Application.loadedLevelName);
+				Assert.Equal(Stats.eTutorialState.TUT_FerryStart, Stats.TutorialState);
+				Assert.Equal("Clements", Stats.players[1].playerName);
+				Assert.DoesNotContain("TutorialTravelTemplate", Saved(run));
+			}
+			else
+			{
+				Assert.Contains("FinishCombatScreen/TravelWin/", run.Show());
+			}
+		}
+	}
+
+	[Fact]
+	public void FinaleFuelIsCarriedToTheCarAndLosingItEndsTheGame()
+	{
+		using (Run run = Begin(Continue("CollectTemplate")))
+		{
+			CollectPickup can = (CollectPickup)Nearest(t => t is CollectPickup);
+			for (int i = 0; i < 900 && can && !Over(); i += 5)
+			{
+				Fight(run, t => LiveZombie(t) && (t.transform.position - Me().transform.position).magnitude < 200, 5);
+				Steer(run, can.transform.position - Me().transform.position);
+			}
+			Assert.Equal(1, Me().carryingFuel);
+			Assert.False(All<Collect>().Single().fuelPickups[0].IsHidden());
+			Steer(run, Vector3.zero);
+			run.Wait(3000);
+			Assert.Equal("GameOver", Application.loadedLevelName);
+			Assert.Equal(eCondition.Dead, Stats.players[0].condition);
+		}
+	}
+
+	[Fact]
+	public void MouseOnlyPlayersWalkWhereTheyClickAndLockTheSightsOnAZombie()
+	{
+		using (Run run = Begin(Continue("SurviveTemplate")))
+		{
+			Stats.MouseOnly = true;
+			run.Do("mouse 580 420 down", "mouse 580 420 up").Wait(30);
+			Assert.Equal(new Vector3(100, 100, 0), Me().transform.position, new Vector3Close());
+			run.Wait(90);
+			Vector3 zombie = Nearest(LiveZombie).transform.position;
+			run.Do("mouse " + (480 + (int)zombie.x) + " " + (320 + (int)zombie.y) + " down", "mouse " + (480 + (int)zombie.x) + " " + (320 + (int)zombie.y) + " up");
+			Assert.True(GameManager.Targeting);
+			run.Click("Fire");
+			Assert.False(GameManager.Targeting);
+			Assert.Equal(59, Stats.Ammo);
+			Stats.MouseOnly = false;
+		}
+	}
+
+	class Vector3Close : System.Collections.Generic.IEqualityComparer<Vector3>
+	{
+		public bool Equals(Vector3 a, Vector3 b) { return (a - b).magnitude < 5; }
+		public int GetHashCode(Vector3 v) { return 0; }
+	}
+
+	[Fact]
+	public void PickupsCountIntoTheResultsAndTheFightEndsOnceAndIsNoLongerTheSavedOne()
+	{
+		using (Run run = Begin(Continue("SurviveTemplate")))
+		{
+			int food = Stats.Food, money = Stats.Money, scrap = Stats.Scrap, medkits = Stats.Medkit;
+			LevelManager.AddItem(Pickup.ItemType.Item_Food, 300);
+			LevelManager.AddItem(Pickup.ItemType.Item_Money, 41);
+			LevelManager.AddItem(Pickup.ItemType.Item_Scrap, 9);
+			LevelManager.AddItem(Pickup.ItemType.Item_Medkit, 3);
+			LevelManager.GameOver(false);
+			LevelManager.GameOver(true);
+			run.Wait(1);
+			Assert.Contains("FinishCombatScreen/ScavengeLose/Text: ", run.Show());
+			Assert.DoesNotContain("ScavengeWin", run.Show());
+			Assert.Equal(new[] { food + 150, money + 20, scrap + 4, medkits + 2 }, new[] { Stats.Food, Stats.Money, Stats.Scrap, Stats.Medkit });
+			Assert.DoesNotContain("SurviveTemplate", Saved(run));
+			Assert.Null(GameObject.Find("Level"));
+		}
+	}
+
+	[Fact]
+	public void EachReleasedDragSpendsOneShotAfterTheReloadAndNoneWithoutAmmo()
+	{
+		using (Run run = Begin(Continue("SurviveTemplate", () => Stats.Ammo = 2)))
+		{
+			run.Do("mouse 480 320 down", "mouse 488 320 move", "mouse 488 320 up");
+			Assert.Equal(2, Stats.Ammo);
+			Shoot(run, Vector3.right);
+			Shoot(run, Vector3.right);
+			Assert.Equal(1, Stats.Ammo);
+			Assert.Single(All<Projectile>());
+			run.Wait(15);
+			Shoot(run, Vector3.left);
+			Assert.Equal(0, Stats.Ammo);
+			run.Wait(15);
+			int flying = All<Projectile>().Length;
+			Shoot(run, Vector3.left);
+			Assert.True(All<Projectile>().Length <= flying);
+			Assert.Equal(0, Stats.Ammo);
+		}
+	}
+
+	[Theory]
+	[InlineData("DeerTemplate", true, "", "DefendWin", "Road")]
+	[InlineData("ShootoutTemplate", true, "Bandits", "ShootoutWin", "PointOfInterest")]
+	[InlineData("ShootoutTemplate", false, "Bandits", "ShootoutLose", "Road")]
+	[InlineData("ChaseTemplate", true, "", "DefendWin", "Road")]
+	[InlineData("CollectTemplate", true, "", "FinaleWin", "GameOver")]
+	[InlineData("TravelTemplate", false, "tutorial", "LoseTutorial", "Title")]
+	public void TheResultsScreenGoesBackToTheRoadThePointOfInterestTheEndOrTheTitle(string template, bool won, string conversation, string screen, string level)
+	{
+		using (Run run = Begin(Continue(template, () => { GameManager.convGoTo = conversation == "tutorial" ? "" : conversation; Stats.bTutorial = conversation == "tutorial"; Stats.TutorialState = Stats.bTutorial ? 81 : 0; })))
+		{
+			LevelManager.GameOver(won);
+			run.Wait(1);
+			Assert.Contains("FinishCombatScreen/" + screen + "/", run.Show());
+			run.Click("Continue").Wait(20);
+			Assert.Equal(level, Application.loadedLevelName);
+			Assert.False(Stats.bTutorial);
+		}
+	}
+}
