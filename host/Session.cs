@@ -128,7 +128,7 @@ public class Session
 	{
 		foreach (GameObject go in EngineHost.Objects)
 		{
-			if (!go.activeInHierarchy || (go.name != name && !PathOf(go).EndsWith("/" + name)))
+			if (!go.activeInHierarchy || (go.name != name && !("/" + PathOf(go)).EndsWith("/" + name)))
 				continue;
 			T c = go.GetComponent<T>();
 			if (c != null)

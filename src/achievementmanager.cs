@@ -108,7 +108,7 @@ public class AchievementManager
 			_Inst.InitializeLeaderboardPlatformNames();
 			_Inst.InitializeSteamStatNames();
 		}
-		if (Steamworks.bUsingSteam && !bSettingUpOfflineProgress && _Inst.OfflineProgress == null)
+		if (!bSettingUpOfflineProgress && _Inst.OfflineProgress == null)
 		{
 			bSettingUpOfflineProgress = true;
 			Init();
@@ -408,6 +408,7 @@ public class AchievementManager
 		bool bNewFormat = true;
 		Stats.SerializeBool("NewAchievements", ref bNewFormat, bSaving);
 		Stats.SerializeString("AchievementsOffline", ref data, bSaving);
+		PreviewLabs.PlayerPrefs.Flush();
 		if (!bSaving)
 		{
 			if (string.IsNullOrEmpty(data))

@@ -29,6 +29,7 @@ public static partial class Levels
 		FillCarUpgrades(upgrades);
 		FillCombatTraining(training);
 		FillEndlessModifiers(modifiers);
+		FillSkulls(skulls);
 		foreach (GameObject go in info)
 			foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
 				Make.Fill(c);

@@ -46,4 +46,5 @@ public static partial class Levels
 	static partial void FillCarUpgrades(CarUpgrades upgrades);
 	static partial void FillCombatTraining(CombatTraining training);
 	static partial void FillEndlessModifiers(EndlessModifiers modifiers);
+	static partial void FillSkulls(SkullInfo skulls);
 }

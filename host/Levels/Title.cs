@@ -1,4 +1,5 @@
 // The Title scene: the panel manager "TitlePanelManager" with the title panel and its buttons, the new-game popup and the store popup.
+using System.Linq;
 using UnityEngine;
 
 public static partial class Levels
@@ -42,7 +43,7 @@ public static partial class Levels
 		Make.Fill(prompt);
 		Make.Fill(title);
 		manager.InitialPanel = titleObj;
-		manager.panels = Panels(titleObj, title.nextPanel, title.loadoutPanel, title.expansionPanel, title.tutorialPanel1, title.tutorialPanel2, title.tutorialPanel3, title.tutorialPanel4);
+		manager.panels = Panels(titleObj, title.nextPanel, title.loadoutPanel, title.expansionPanel, title.tutorialPanel1, title.tutorialPanel2, title.tutorialPanel3, title.tutorialPanel4).Concat(manager.panels ?? new QuavivoPanel[0]).ToArray();
 	}
 
 	// the title's other panels: party naming and tutorial (TitleGame); endless loadout, store, journal, high scores, achievements, skulls (TitleMeta)

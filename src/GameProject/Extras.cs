@@ -13,4 +13,9 @@ public class Extras : MonoBehaviour
 	{
 		Instance = this;
 	}
+	
+	public void HighScores()
+	{
+		AchievementManager.ShowLeaderboards(AchievementManager.ELeaderboardNames.LEAD_GeneralScore, panelManager, name);
+	}
 }

@@ -541,6 +541,16 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	public static void ResetAllData(){
+		PreviewLabs.PlayerPrefs.DeleteAll();
+		foreach(Skull skull in SkullInfo.Instance.List)
+			skull.bEarned = false;
+		foreach(SkullInfo.ActiveSkull skull in SkullInfo.Instance.ActiveSkulls)
+			skull.progress = 0;
+		Stats.LoadSettings();
+		Stats.LoadHighScores();
+		Stats.LoadVolume();
+		AchievementManager.Init();
+		AudioManager.Instance.OpenVolumeControls();
 	}
 	
 	public static void OpenHighScores(BetterPanelManager bpm, string currentPanel){

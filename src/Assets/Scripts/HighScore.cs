@@ -21,6 +21,7 @@ public class HighScore : MonoBehaviour
 	void Awake()
 	{
 		Instance = this;
+		gameObject.SetActiveRecursively(false);
 	}
 	
 	void OnEnable()
