@@ -10,9 +10,28 @@ public static partial class Levels
 		return prefab;
 	}
 
-	static void Boot()
+	// a level started directly (as pressing Play on that scene): the persistent core first, then the saved game loaded as Continue does
+	public static void NeedCore()
 	{
-		Make.Camera();
+		if (CoreStuff.Instance == null)
+			Boot(true);
+	}
+
+	class SavedGame : MonoBehaviour
+	{
+		void Awake()
+		{
+			AchievementManager.Init();
+			if (Stats.HasSavegame())
+				Stats.Load();
+			Destroy(gameObject);
+		}
+	}
+
+	static void Boot(bool levelStart = false)
+	{
+		if (!levelStart)
+			Make.Camera();
 		GameObject core = Make.Obj("Core");
 		CoreStuff coreStuff = core.AddComponent<CoreStuff>();
 
@@ -36,12 +55,19 @@ public static partial class Levels
 
 		GameManager manager = Make.Add<GameManager>("GameManager", core);
 		GameObject transition = Make.Prefab("Transition");
-		transition.AddComponent<Transition>();
+		transition.AddComponent<Transition>().cover = Make.Obj("Cover", transition);
 		manager.transitionPrefab = transition;
 		GameObject timePopup = Make.Prefab("TimePopup");
-		Make.Fill(timePopup.AddComponent<TimePopup>());
+		TimePopup time = timePopup.AddComponent<TimePopup>();
+		time.popUpPrefab = Popup<RoadPopup>("TimeMessage", "Close");
+		Make.Fill(time);
 		manager.timePopupPrefab = timePopup;
 		Make.Fill(manager);
+		if (levelStart)
+		{
+			Make.Obj("SavedGame").AddComponent<SavedGame>();
+			return;
+		}
 
 		GameInitilizer init = Make.Add<GameInitilizer>("GameInitilizer");
 		GameObject steam = Make.Prefab("Steamworks");
