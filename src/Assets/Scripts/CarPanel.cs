@@ -118,7 +118,7 @@ public class CarPanel : MonoBehaviour
 		{
 			switch (Stats.MiscCarPart.name)
 			{
-				case "Radio ":
+				case "Radio":
 					miscCarSpr.PlayAnim(1);
 					break;
 				

@@ -253,7 +253,7 @@ public class CarPartsPanel : MonoBehaviour
 		{
 			switch(Stats.MiscCarPart.name)
 			{
-				case "Radio ":
+				case "Radio":
 					
 					miscCarSpr.PlayAnim(1);
 					break;

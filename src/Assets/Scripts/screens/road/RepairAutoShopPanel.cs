@@ -141,7 +141,7 @@ public class RepairAutoShopPanel : MonoBehaviour {
 		}
 		if ( Stats.MiscCarPart != null ) {
 			switch ( Stats.MiscCarPart.name ) {
-				case "Radio ":
+				case "Radio":
 					miscCarSpr.PlayAnim( 1 );
 					break;
 				case "Sno-Cone Machine":
