@@ -166,7 +166,8 @@ public class MetaTests
 			Assert.Equal("Deep Sleeper,", PreviewLabs.PlayerPrefs.GetString("Modifiers"));
 			Assert.True(EndlessModifiers.Instance.CheckModifierOn("Deep Sleeper"));
 			Assert.False(Stats.Baby);
-			Assert.True(TitlePanel.Instance.nextPanel.activeSelf);
+			Assert.Contains("NamePanel/Title: Name your party", run.Show());
+			Stats.Endless = false;
 		}
 	}
 
@@ -186,6 +187,7 @@ public class MetaTests
 			Stats.LoadEndless();
 			Assert.True(EndlessModifiers.Instance.CheckModifierOn("Baby On Board"));
 			Assert.False(EndlessModifiers.Instance.CheckModifierOn("No Fording"));
+			Stats.Endless = Stats.Baby = false;
 		}
 	}
 
