@@ -108,16 +108,15 @@ public static partial class Levels
 		scores.scoreTexts = new SpriteText[10];
 		scores.endlessNameTexts = new SpriteText[10];
 		scores.endlessScoreTexts = new SpriteText[10];
-		GameObject general = Make.Obj("General", scoresObj);
-		GameObject endless = Make.Obj("Endless", scoresObj);
-		Make.Text("Heading", general, "General");
-		Make.Text("Heading", endless, "Endless");
-		for (int i = 0; i < 10; i++)
+		for (int t = 0; t < 2; t++)
 		{
-			scores.nameTexts[i] = Make.Text("Name" + (i + 1), general);
-			scores.scoreTexts[i] = Make.Text("Score" + (i + 1), general);
-			scores.endlessNameTexts[i] = Make.Text("Name" + (i + 1), endless);
-			scores.endlessScoreTexts[i] = Make.Text("Score" + (i + 1), endless);
+			GameObject table = Make.Obj(t == 0 ? "General" : "Endless", scoresObj);
+			Make.Text("Heading", table, table.name);
+			for (int i = 0; i < 10; i++)
+			{
+				(t == 0 ? scores.nameTexts : scores.endlessNameTexts)[i] = Make.Text("Name" + (i + 1), table);
+				(t == 0 ? scores.scoreTexts : scores.endlessScoreTexts)[i] = Make.Text("Score" + (i + 1), table);
+			}
 		}
 		Make.Button("Back", scoresObj, "Back", scores, "Back");
 
