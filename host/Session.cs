@@ -140,6 +140,9 @@ public class Session
 	public bool Click(string name)
 	{
 		AutoSpriteControlBase control = Find<AutoSpriteControlBase>(name);
+		// else the active button with that label (clones of one prefab share their names)
+		if (control == null)
+			control = EngineHost.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<AutoSpriteControlBase>()).FirstOrDefault(c => c.Text == name);
 		if (control == null)
 			return false;
 		control.Press();

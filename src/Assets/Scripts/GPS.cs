@@ -784,7 +784,7 @@ public class GPS : MonoBehaviour
 		}
 		else
 		{
-			distance = Landmarks[LandmarkCount() - 1].Location - Landmarks[LandmarkCount() - 2].Location; 
+			distance = Landmarks[LandmarkCount()].Location - Landmarks[LandmarkCount() - 1].Location; 
 		}
 		
 		return (distance - DistanceToLandmark()) / distance;

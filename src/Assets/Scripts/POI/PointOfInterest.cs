@@ -343,7 +343,7 @@ public class PointOfInterest : MonoBehaviour{
 				}
 				if(strItems[1] == "Random")
 				{
-					Stats.GetResourceAmount(resource, amount);
+					amount = Stats.GetResourceAmount(resource, amount);
 				}
 				Stats.GiveResource(resource, amount);
 				strItems.RemoveRange(0, 3);
