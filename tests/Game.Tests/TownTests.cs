@@ -30,6 +30,7 @@ public class TownTests
 		using (Run run = Game())
 		{
 			Stats.GiveCarUpgrade(Stats.GetCarUpgrade("Ninja Muffler"));
+			Stats.Distance = 540;	// at a river (the road's GPS puts a party at the start, 0, back to driving)
 			Level(run, "Fording");
 			Assert.Contains("Sneak: Automatically sneak through [button]", run.Show());
 			run.Click("Sneak").Wait(320);
