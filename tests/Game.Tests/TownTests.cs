@@ -58,4 +58,32 @@ public class TownTests
 			Assert.Equal("Road", Application.loadedLevelName);
 		}
 	}
+
+	static Run Horde(Run run)
+	{
+		Level(run, "Fording");
+		FordingState horde = GameObject.Find("FordingState").GetComponent<FordingState>();
+		horde.hordeSize = eHordeSize.Massive;
+		horde.hordeDisposition = eHordeDisposition.Ravenous;
+		return run;
+	}
+
+	// A massive ravenous horde: sneaking passes only on a roll under 0.2; the overrun (roll 0.86 here) costs three supplies, car
+	// health (40 x the miss) and a life, and the popup lists every loss, the one that emptied the stock too.
+	[Fact]
+	public void FordingOddsAndTheOverrun()
+	{
+		using (Run run = Horde(Game(seed: 3)))
+		{
+			Stats.Medkit = 1;
+			run.Click("Sneak").Wait(200);
+			string popup = run.Session.Find<BTButton>("Okay").Text;
+			Assert.StartsWith("You were overrun by the horde.", popup);
+			Assert.Equal(0, Stats.Medkit);
+			Assert.Contains("\n1 medkit\n" + (100 - Stats.Ammo) + " ammo\n" + (100 - Stats.Food) + " food", popup);
+			Assert.Equal(100 - (int)(40 * (0.86498666f - 0.2f)), Stats.CarHealth);
+			Assert.Contains("Bo was dragged from the station wagon", popup);
+			Assert.Equal(eCondition.Dead, Stats.players[1].condition);
+		}
+	}
 }

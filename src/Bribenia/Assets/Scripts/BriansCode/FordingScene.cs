@@ -104,8 +104,8 @@ public class DrivingPanel : MonoBehaviour {
 					
 					string s = "You were overrun by the horde. You lost the following:";
 					for(int i = 0; i < resources.Count; i++) {
-						if(Stats.GetResource(resources[i]) > 0) {
-							s += "\n" + Mathf.Min(Stats.GetResource(resources[i]), Mathf.Abs(amounts[i])) + " " + Stats.GetResourceString(resources[i], (float) amounts[i]);
+						if(amounts[i] != 0) {
+							s += "\n" + Mathf.Abs(amounts[i]) + " " + Stats.GetResourceString(resources[i], (float) amounts[i]);
 						}
 					}
 					if(deadMan != null) {
@@ -263,7 +263,7 @@ public class DrivingPanel : MonoBehaviour {
 			num--;
 			int index = UnityEngine.Random.Range(0, valids.Count);
 			resources.Add(valids[index]);
-			amounts.Add(-Stats.GetResourceAmount(valids[index],1.0f));
+			amounts.Add(-Mathf.Min(Stats.GetResource(valids[index]), Stats.GetResourceAmount(valids[index],1.0f)));
 			valids.RemoveAt(index);
 		}
 	}
