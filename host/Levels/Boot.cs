@@ -34,9 +34,11 @@ public static partial class Levels
 				Make.Fill(c);
 		coreStuff.infoObjects = info;
 
+		OTDebug debugMenu = DebugMenu(core);
 		GameManager manager = Make.Add<GameManager>("GameManager", core);
+		DebugMenu(debugMenu, manager);
 		GameObject transition = Make.Prefab("Transition");
-		transition.AddComponent<Transition>();
+		transition.AddComponent<Transition>().cover = Make.Obj("Cover", transition);
 		manager.transitionPrefab = transition;
 		GameObject timePopup = Make.Prefab("TimePopup");
 		Make.Fill(timePopup.AddComponent<TimePopup>());

@@ -20,6 +20,8 @@ public static partial class Levels
 		title.EndlessButton = Make.Button("Endless", buttons, "Endless Mode", title, "PromptNewGameEndless");
 		Make.Button("Options", buttons, "Options", title, "Options");
 		title.quitButton = Make.Button("Quit", buttons, "Quit", title, "Quit").gameObject;
+		if (Debug.isDebugBuild)
+			Make.Button("Debug", buttons, "Debug", title, "DebugButton");
 
 		GameObject popup = Make.Obj("NewGamePopup", root);
 		TitlePopup prompt = popup.AddComponent<TitlePopup>();

@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): colliders (world AABBs, trigger callbacks), Rigidbody (velocity and forces) and the physics step.
+// Ground contact only: a body's own solid collider rests on solid colliders that have no body (bodies pass through each other).
 using System;
 using System.Collections.Generic;
 
@@ -106,6 +107,21 @@ namespace UnityEngine
 			{
 				bounds[i] = colliders[i].bounds;
 			}
+			for (int i = 0; i < colliders.Count; i++)
+			{
+				Rigidbody body = colliders[i].GetComponent<Rigidbody>();
+				if (colliders[i].isTrigger || body is null)
+				{
+					continue;
+				}
+				for (int j = 0; j < colliders.Count; j++)
+				{
+					if (!colliders[j].isTrigger && Body(colliders[j]) is null && Contact(body, colliders[i], bounds[j]))
+					{
+						bounds[i] = colliders[i].bounds;
+					}
+				}
+			}
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			List<(Collider, Collider)> order = new List<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
@@ -113,7 +129,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					if ((a.isTrigger || b.isTrigger) && !ReferenceEquals(a.owner, b.owner) && bounds[i].Intersects(bounds[j]))
+					if ((a.isTrigger || b.isTrigger) && !ReferenceEquals(a.owner, b.owner) && (Body(a) is null || !ReferenceEquals(Body(a), Body(b))) && bounds[i].Intersects(bounds[j]))
 					{
 						now.Add((a, b));
 						order.Add((a, b));
@@ -139,6 +155,59 @@ namespace UnityEngine
 				}
 			}
 			touching = now;
+		}
+
+		// the Rigidbody a collider belongs to: on its object or a parent (colliders of one body do not touch each other)
+		static Rigidbody Body(Collider c)
+		{
+			for (Transform t = c.transform; !(t is null); t = t.parentT)
+			{
+				Rigidbody body = t.GetComponent<Rigidbody>();
+				if (!(body is null))
+				{
+					return body;
+				}
+			}
+			return null;
+		}
+
+		// pushes the body out of a solid collider along the shallower overlap and stops its velocity into it; a body landing on top
+		// settles on its nearest face (rotation about z to a multiple of 90 degrees) and stops spinning
+		static bool Contact(Rigidbody body, Collider own, Bounds ground)
+		{
+			Bounds b = own.bounds;
+			if (!b.Intersects(ground))
+			{
+				return false;
+			}
+			Transform t = body.transform;
+			float up = ground.max.y - b.min.y, down = b.max.y - ground.min.y, right = ground.max.x - b.min.x, left = b.max.x - ground.min.x;
+			if (Math.Min(up, down) <= Math.Min(right, left))
+			{
+				if (up <= down)
+				{
+					t.rotation = Quaternion.Euler(0, 0, Mathf.Round(t.rotation.eulerAngles.z / 90f) * 90f);
+					body.angularVelocity = Vector3.zero;
+					t.position += new Vector3(0, ground.max.y - own.bounds.min.y, 0);
+					body.velocity = new Vector3(body.velocity.x, Math.Max(0, body.velocity.y), body.velocity.z);
+				}
+				else
+				{
+					t.position -= new Vector3(0, down, 0);
+					body.velocity = new Vector3(body.velocity.x, Math.Min(0, body.velocity.y), body.velocity.z);
+				}
+			}
+			else if (right <= left)
+			{
+				t.position += new Vector3(right, 0, 0);
+				body.velocity = new Vector3(Math.Max(0, body.velocity.x), body.velocity.y, body.velocity.z);
+			}
+			else
+			{
+				t.position -= new Vector3(left, 0, 0);
+				body.velocity = new Vector3(Math.Min(0, body.velocity.x), body.velocity.y, body.velocity.z);
+			}
+			return true;
 		}
 
 		static void Integrate(Rigidbody body, float dt)

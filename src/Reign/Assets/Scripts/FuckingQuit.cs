@@ -4,7 +4,7 @@ public class FuckingQuit : MonoBehaviour
 {
 	public void Quit()
 	{
-		Application.LoadLevel("GameIntializer");
+		Application.LoadLevel("GameInitializer");
 	}
 
 	public void Retry()
