@@ -60,6 +60,7 @@ public static partial class Levels
 		GameObject timePopup = Make.Prefab("TimePopup");
 		TimePopup time = timePopup.AddComponent<TimePopup>();
 		time.popUpPrefab = Popup<RoadPopup>("TimeMessage", "Close");
+		time.healthBars = Bars(timePopup);
 		Make.Fill(time);
 		manager.timePopupPrefab = timePopup;
 		Make.Fill(manager);

@@ -6,7 +6,8 @@ public static partial class Levels
 {
 	static partial void CarPartSelect()
 	{
-		SceneCamera();
+		Make.Camera();
+		NeedCore();
 		GameObject root = Make.Obj("CarPartSelect");
 		Make.Text("Title", root, "You found a car part, but that slot is taken.");
 		Make.Text("NewLabel", root, "New part");

@@ -7,7 +7,8 @@ public static partial class Levels
 {
 	static partial void Fording()
 	{
-		SceneCamera();
+		Make.Camera();
+		NeedCore();
 		GameObject root = Make.Obj("Fording");
 		FordingState state = Make.Add<FordingState>("FordingState", root);
 		BetterPanelManager manager = Make.Add<BetterPanelManager>("FordingPanelManager", root);
@@ -57,22 +58,5 @@ public static partial class Levels
 		manager.panels = Panels(choice, mercObj, driving);
 		manager.panels[0].optionalButtons = new UIButton[] { back };
 		manager.panels[1].button = mercButton;
-	}
-
-	// A scene's camera. A scene started straight from the start program finds no persistent core: build it as the boot scene
-	// does (without its jump to the title), then load the saved game as the title's Continue does.
-	static void SceneCamera()
-	{
-		if (CoreStuff.Instance != null)
-		{
-			Make.Camera();
-			return;
-		}
-		Boot();
-		GameObject.Find("GameInitilizer").GetComponent<GameInitilizer>().enabled = false;
-		EngineHost.EndBuild();
-		AchievementManager.Init();
-		Stats.Load();
-		EngineHost.BeginBuild();
 	}
 }

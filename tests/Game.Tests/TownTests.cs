@@ -30,6 +30,7 @@ public class TownTests
 		using (Run run = Game())
 		{
 			Stats.GiveCarUpgrade(Stats.GetCarUpgrade("Ninja Muffler"));
+			Stats.Distance = 540;	// the Ohio River
 			Level(run, "Fording");
 			Assert.Contains("Sneak: Automatically sneak through [button]", run.Show());
 			run.Click("Sneak").Wait(320);
