@@ -36,7 +36,7 @@ public static partial class Levels
 
 		GameManager manager = Make.Add<GameManager>("GameManager", core);
 		GameObject transition = Make.Prefab("Transition");
-		transition.AddComponent<Transition>();
+		transition.AddComponent<Transition>().cover = Make.Obj("Cover", transition);
 		manager.transitionPrefab = transition;
 		GameObject timePopup = Make.Prefab("TimePopup");
 		Make.Fill(timePopup.AddComponent<TimePopup>());

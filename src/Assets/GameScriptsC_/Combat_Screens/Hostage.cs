@@ -53,6 +53,7 @@ public class Hostage : CloseEncounter
 	
 	public void DoneButton()
 	{
+		Stats.CurrentCombat = string.Empty;
 		Stats.Save();
 		GameManager.Transition(returnLevel);
 	}
