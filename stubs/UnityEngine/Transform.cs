@@ -60,11 +60,11 @@ namespace UnityEngine
 		{
 			get
 			{
-				return parentT is null ? localPosition : parentT.position + Vector3.Scale(localPosition, parentT.lossyScale);
+				return parentT is null ? localPosition : parentT.position + parentT.rotation * Vector3.Scale(localPosition, parentT.lossyScale);
 			}
 			set
 			{
-				localPosition = parentT is null ? value : Divide(value - parentT.position, parentT.lossyScale, localPosition);
+				localPosition = parentT is null ? value : Divide(Quaternion.Inverse(parentT.rotation) * (value - parentT.position), parentT.lossyScale, localPosition);
 			}
 		}
 

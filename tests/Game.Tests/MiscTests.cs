@@ -76,4 +76,132 @@ public class MiscTests
 			Assert.DoesNotContain("DebugMenu", run.Show());
 		}
 	}
+
+	[Fact]
+	public void CreditsSkipComesWithSpecialThanksFastForwardToggleAndMouseSteering()
+	{
+		using (Run run = new Run("Credits"))
+		{
+			Stats.MouseOnly = true;
+			run.Wait(2);
+			Credits credits = GameObject.Find("Credits").GetComponent<Credits>();
+			Assert.DoesNotContain("Skip", run.Show());
+			Assert.Equal(200f, credits.bg.speed);
+			run.Click("FastForward");
+			Assert.Equal(1f, credits.FF);
+			Assert.Equal(100f, credits.bg.speed);
+			run.Do("mouse 480 500 move").Click("Road").Wait(30);
+			Assert.True(credits.car.transform.localPosition.y > 25);
+			run.Click("FastForward");
+			Assert.Equal(2f, credits.FF);
+			Stats.MouseOnly = false;
+		}
+	}
+
+	[Fact]
+	public void WaterBlowsUpTheCarRetryStartsOverAndQuitGoesToTheBootScene()
+	{
+		using (Run run = new Run("Fuck"))
+		{
+			run.Do("mouse 900 300 down").Wait(150);
+			Assert.False(CarControls.Instance.gameObject.activeSelf);
+			Assert.Equal("GAME OVER", FuckStats.Instance.eventText.Text);
+			run.Do("mouse 900 300 up").Click("Retry").Wait(2);
+			Assert.True(CarControls.Instance.gameObject.activeSelf);
+			Assert.Equal(0, FuckStats.Instance.deadCounter);
+			Assert.DoesNotContain("Retry", run.Show());
+			run.Click("Quit").Wait(120);
+			Assert.Equal("Title", Application.loadedLevelName);
+			Assert.NotNull(CoreStuff.Instance);
+		}
+	}
+
+	[Fact]
+	public void AfterTheSafeHavenDCWins()
+	{
+		using (Run run = new Run("Fuck", debug: true))
+		{
+			run.Do("key U");
+			Assert.True(FuckSpawner.Instance.bReverse);
+			Assert.True(FuckStats.Instance.food > 400);
+			Assert.Contains("SafeHaven: You made it to the safe haven! Now drive back to DC.", run.Show());
+			Assert.Null(GameObject.Find("Title"));
+			run.Do("key A hold").Wait(45).Do("key A up", "key D hold").Wait(90);
+			Assert.NotNull(GameObject.Find("Win"));
+		}
+	}
+
+	[Fact]
+	public void ACarStuckOnItsRoofIsPutBackAndSomeoneBreaksAnArm()
+	{
+		using (Run run = new Run("Fuck"))
+		{
+			CarControls.Instance.transform.rotation = Quaternion.Euler(0, 0, 180);
+			run.Wait(30);
+			Assert.Equal(180f, Mathf.Round(CarControls.Instance.transform.rotation.eulerAngles.z));
+			Assert.Equal(2.5f, Car.y, 2);
+			Assert.False(CarControls.Instance.bOnFloor);
+			run.Wait(40);
+			Assert.Equal(0f, CarControls.Instance.transform.rotation.eulerAngles.z);
+			Assert.True(Car.y > 50);
+			int hurt = System.Array.FindIndex(FuckStats.Instance.dudeText, t => t.Text == "BROKEN ARM");
+			Assert.Equal(80, FuckStats.Instance.dudeHealth[hurt]);
+		}
+	}
+
+	[Fact]
+	public void DrivingGameDebugKeysOnlyInADevelopmentBuild()
+	{
+		using (Run run = new Run("Fuck"))
+		{
+			run.Do("key U", "key Alpha0");
+			Assert.False(FuckSpawner.Instance.bReverse);
+			Assert.Equal(-20f, Car.x);
+		}
+		using (Run run = new Run("Fuck", debug: true))
+		{
+			run.Do("key Alpha0");
+			Assert.Equal(-19500f, Car.x);
+			Assert.NotNull(GameObject.Find("Zone19"));
+			Assert.Null(GameObject.Find("Zone16"));
+		}
+	}
+
+	[Fact]
+	public void DebugMenuPartyAndCarCommands()
+	{
+		using (Run run = new Run(debug: true))
+		{
+			run.Wait(5);
+			Stats.ClearSaveGame();
+			foreach (string name in new[] { "Ann", "Bo", "Cy", "Di", "Ed" })
+				Stats.NewPlayer(name);
+			run.Do("key Y");
+			Assert.Contains("DebugMenu/Close: Close [button]", run.Show());
+			run.Click("p2").Do("type PartyField 40").Click("SetHealth");
+			Assert.Contains("DebugMenu/Selected: Bo", run.Show());
+			Assert.Equal(40, Stats.players[1].health);
+			run.Click("Infect");
+			Assert.True(Stats.players[1].infected);
+			run.Click("Kill");
+			Assert.Equal(eCondition.Dead, Stats.players[1].condition);
+			run.Click("car").Do("type PartyField 55").Click("SetHealth");
+			Assert.Equal(55, Stats.CarHealth);
+			run.Click("Close");
+			Assert.DoesNotContain("DebugMenu", run.Show());
+		}
+	}
+
+	[Fact]
+	public void ReleaseBuildKeepsTheDebugMenuShut()
+	{
+		using (Run run = new Run())
+		{
+			run.Wait(100).Do("key Y");
+			GameManager.OpenDebug();
+			string screen = run.Show();
+			Assert.DoesNotContain("DebugMenu", screen);
+			Assert.DoesNotContain("Debug: Debug", screen);
+		}
+	}
 }
