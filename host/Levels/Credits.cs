@@ -7,7 +7,8 @@ public static partial class Levels
 {
 	static partial void Credits()
 	{
-		CoreForScene();
+		Make.Camera();
+		NeedCore();
 		GameObject root = Make.Obj("Credits");
 		Credits credits = root.AddComponent<Credits>();
 		credits.creditTitle = Make.Text("CreditTitle", root);
@@ -46,17 +47,5 @@ public static partial class Levels
 		scroll.spritePrefab = Make.Prefab(name + "Tile");
 		scroll.spritePrefab.AddComponent<PackedSprite>().width = 256;
 		return scroll;
-	}
-
-	// A scene started straight from the start program finds no persistent core: build it as the boot scene does, without its jump to Title.
-	static void CoreForScene()
-	{
-		if (CoreStuff.Instance != null)
-		{
-			Make.Camera();
-			return;
-		}
-		Boot();
-		GameObject.Find("GameInitilizer").GetComponent<GameInitilizer>().enabled = false;
 	}
 }

@@ -5,7 +5,8 @@ public static partial class Levels
 {
 	static partial void Restart()
 	{
-		CoreForScene();
+		Make.Camera();
+		NeedCore();
 		Make.Add<Restart>("Restart");
 	}
 }

@@ -10,7 +10,7 @@ public static partial class Levels
 		BetterPanelManager manager = Make.Add<BetterPanelManager>("TitlePanelManager");
 		GameObject root = manager.gameObject;
 
-		GameObject titleObj = Make.Obj("TitlePanel", root);
+		GameObject titleObj = Make.Obj("3_TitlePanel", root);
 		TitlePanel title = titleObj.AddComponent<TitlePanel>();
 		title.panelManager = manager;
 		GameObject buttons = Make.Obj("Buttons", titleObj);

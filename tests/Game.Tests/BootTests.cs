@@ -10,7 +10,7 @@ public class BootTests
 			run.Wait(120);
 			string screen = run.Show();
 			Assert.StartsWith("level Title", screen);
-			Assert.Contains("TitlePanelManager/TitlePanel/Buttons/NewGame: New Game [button]", screen);
+			Assert.Contains("TitlePanelManager/3_TitlePanel/Buttons/NewGame: New Game [button]", screen);
 			Assert.Contains("Continue: Continue [button] [off]", screen);
 		}
 	}

@@ -204,4 +204,21 @@ public class MiscTests
 			Assert.DoesNotContain("Debug: Debug", screen);
 		}
 	}
+
+	[Fact]
+	public void GameManagerDebugKeysBringBackTheTitleCountAnAchievementAndWipeThePrefs()
+	{
+		using (Run run = new Run(debug: true))
+		{
+			run.Wait(100).Click("Extras").Do("key Q");
+			Assert.Contains("3_TitlePanel/Buttons/NewGame: New Game [button]", run.Show());
+			AchievementManager.Init();
+			double before = AchievementManager.GetAchievementProgress(AchievementManager.EAchievementNames.ACH_TheLoner);
+			run.Do("key K");
+			Assert.True(AchievementManager.GetAchievementProgress(AchievementManager.EAchievementNames.ACH_TheLoner) > before);
+			PreviewLabs.PlayerPrefs.SetInt("Scratch", 1);
+			run.Do("key X");
+			Assert.False(PreviewLabs.PlayerPrefs.HasKey("Scratch"));
+		}
+	}
 }
