@@ -1,4 +1,5 @@
 // The Title scene: the panel manager "TitlePanelManager" with the title panel and its buttons, the new-game popup and the store popup.
+using System.Linq;
 using UnityEngine;
 
 public static partial class Levels
@@ -9,7 +10,7 @@ public static partial class Levels
 		BetterPanelManager manager = Make.Add<BetterPanelManager>("TitlePanelManager");
 		GameObject root = manager.gameObject;
 
-		GameObject titleObj = Make.Obj("TitlePanel", root);
+		GameObject titleObj = Make.Obj("3_TitlePanel", root);
 		TitlePanel title = titleObj.AddComponent<TitlePanel>();
 		title.panelManager = manager;
 		GameObject buttons = Make.Obj("Buttons", titleObj);
@@ -20,6 +21,8 @@ public static partial class Levels
 		title.EndlessButton = Make.Button("Endless", buttons, "Endless Mode", title, "PromptNewGameEndless");
 		Make.Button("Options", buttons, "Options", title, "Options");
 		title.quitButton = Make.Button("Quit", buttons, "Quit", title, "Quit").gameObject;
+		if (Debug.isDebugBuild)
+			Make.Button("Debug", buttons, "Debug", title, "DebugButton");
 
 		GameObject popup = Make.Obj("NewGamePopup", root);
 		TitlePopup prompt = popup.AddComponent<TitlePopup>();
@@ -42,7 +45,7 @@ public static partial class Levels
 		Make.Fill(prompt);
 		Make.Fill(title);
 		manager.InitialPanel = titleObj;
-		manager.panels = Panels(titleObj, title.nextPanel, title.loadoutPanel, title.expansionPanel, title.tutorialPanel1, title.tutorialPanel2, title.tutorialPanel3, title.tutorialPanel4);
+		manager.panels = Panels(titleObj, title.nextPanel, title.loadoutPanel, title.expansionPanel, title.tutorialPanel1, title.tutorialPanel2, title.tutorialPanel3, title.tutorialPanel4).Concat(manager.panels ?? new QuavivoPanel[0]).ToArray();
 	}
 
 	// the title's other panels: party naming and tutorial (TitleGame); endless loadout, store, journal, high scores, achievements, skulls (TitleMeta)
