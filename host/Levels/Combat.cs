@@ -9,9 +9,11 @@ public static partial class Levels
 	static partial void Combat()
 	{
 		if (CoreStuff.Instance == null)
-			CombatScene.LevelStart();
-		else
-			Make.Camera();
+		{
+			NeedCore();
+			Make.Obj("ResumeSavedFight").AddComponent<ResumeSavedFight>();
+		}
+		Make.Camera();
 
 		FinishCombatScreen finish = Make.Add<FinishCombatScreen>("FinishCombatScreen");
 		GameObject f = finish.gameObject;
@@ -121,14 +123,6 @@ static class CombatScene
 {
 	public static GameObject projectile;
 	public static GameObject bandit;
-
-	// pressing Play on the Combat scene: the boot scene's persistent core (without going on to Title), then the saved game
-	public static void LevelStart()
-	{
-		Levels.Build("GameInitializer");
-		Object.Destroy(GameObject.Find("GameInitilizer"));
-		Make.Add<ResumeSavedFight>("ResumeSavedFight");
-	}
 
 	// a panel of the start or results screen: a text and one button, hidden until the game shows it
 	public static GameObject Screen(string name, GameObject parent, string text, string button, MonoBehaviour target, string method, out SpriteText label)
@@ -293,14 +287,11 @@ static class CombatScene
 	}
 }
 
-// Pressing Play on the Combat scene: loads the saved game, as Title's Continue would, and takes up its fight
+// Pressing Play on the Combat scene: after the saved game is loaded (NeedCore), takes up its fight as Title's Continue would
 public class ResumeSavedFight : MonoBehaviour
 {
 	void Awake()
 	{
-		AchievementManager.Init();
-		if (Stats.HasSavegame())
-			Stats.Load();
 		if (!string.IsNullOrEmpty(Stats.CurrentCombat))
 		{
 			GameManager.LastLevel = "Combat";
