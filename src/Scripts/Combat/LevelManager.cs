@@ -308,14 +308,14 @@ public class LevelManager : MonoBehaviour
 	
 	void Update()
 	{
-		if(bOver)
-			return;
 		float t = Time.time - startTime;
-		if(Time.time >= nextShot)
-			CanShoot = true;
 		ammoText.Text = playerObject == player ? "Ammo: " + Stats.Ammo : "";
 		carText.Text = playerObject == playerCar ? "Car: " + Stats.CarHealth : "";
+		if(bOver)
+			return;
 		timeText.Text = template.Timeout > 0 ? "Time: " + Mathf.CeilToInt(template.Timeout - t) : "";
+		if(Time.time >= nextShot)
+			CanShoot = true;
 		
 		if(template.Timeout > 0 && t >= template.Timeout)
 		{
