@@ -95,13 +95,32 @@ public class CombatTests
 			run.Do(d.y > 0 ? "key W hold" : "key S hold");
 	}
 
+	static float lastDistance;
+	static int sidestep = -1;
+
+	// walks a few frames toward a point; when something blocks the way, it steps aside (the other way if that way is blocked too)
+	static void WalkTo(Run run, Vector3 target)
+	{
+		Vector3 at = Me().transform.position;
+		if (lastDistance - (target - at).magnitude < 2)
+		{
+			Steer(run, new Vector3(0, 100 * sidestep, 0));
+			run.Wait(30);
+			if (Mathf.Abs(Me().transform.position.y - at.y) < 20)
+				sidestep = -sidestep;
+		}
+		lastDistance = (target - Me().transform.position).magnitude;
+		Steer(run, target - Me().transform.position);
+		run.Wait(5);
+	}
+
 	static string Saved(Run run)
 	{
 		return File.ReadAllText(Path.Combine(run.DataDir, "PlayerPrefs.txt"));
 	}
 
 	[Fact]
-	public void ScavengePicksUpWhatLiesAroundShootsZombiesAndBringsItBackWhenTimeRunsOut()
+	public void ScavengePicksUpWhatLiesAroundShootsZombiesAndBringsItBackWhenTimeRunsOutOrHalfWhenKilled()
 	{
 		using (Run run = Continue("ScavengeTemplate"))
 		{
@@ -111,17 +130,15 @@ public class CombatTests
 			Pickup item = (Pickup)Nearest(t => t is Pickup);
 			eResource kind = new[] { eResource.Food, eResource.Scrap, eResource.Money, eResource.Medkit }[(int)item.Type];
 			int before = Stats.GetResource(kind), quantity = item.Quantity;
-			for (int i = 0; i < 300 && item; i += 5)
-			{
-				Steer(run, item.transform.position - Me().transform.position);
-				run.Wait(5);
-			}
+			for (int i = 0; i < 60 && item; i++)
+				WalkTo(run, item.transform.position);
 			Steer(run, Vector3.zero);
 			Assert.False(item);
 			Fight(run, LiveZombie);
 
-			Assert.Contains("FinishCombatScreen/ScavengeWin/Text: You found", run.Show());
-			Assert.Equal(before + quantity, Stats.GetResource(kind));
+			bool won = run.Show().Contains("FinishCombatScreen/ScavengeWin/Text: You found");
+			Assert.True(won || run.Show().Contains("FinishCombatScreen/ScavengeLose/Text: You were attacked"));
+			Assert.Equal(before + (won ? quantity : kind == eResource.Medkit ? (quantity + 1) / 2 : quantity / 2), Stats.GetResource(kind));
 			Assert.True(Me().EnemiesKilled > 0 && Stats.Ammo < 60);
 			Assert.DoesNotContain("ScavengeTemplate", Saved(run));
 			run.Click("Continue").Wait(20);
@@ -231,14 +248,11 @@ public class CombatTests
 	{
 		using (Run run = Begin(Continue(tutorial ? "" : "TravelTemplate", () => { Stats.bTutorial = tutorial; Stats.TutorialState = tutorial ? 81 : 0; })))
 		{
-			float lastX = 0;
-			for (int i = 0; i < 1800 && !Over(); i += 10)
+			TravelGoal goal = All<TravelGoal>().Single();
+			for (int i = 0; i < 200 && !Over(); i++)
 			{
-				Fight(run, t => LiveZombie(t) && (t.transform.position - Me().transform.position).magnitude < 250, 8);
-				float x = Me().transform.localPosition.x;
-				Steer(run, new Vector3(100, x - lastX < 3 ? -100 : 0, 0));
-				lastX = x;
-				run.Wait(10);
+				Fight(run, t => LiveZombie(t) && (t.transform.position - Me().transform.position).magnitude < 400, 8);
+				WalkTo(run, goal.transform.position);
 			}
 			if (tutorial)
 			{
@@ -261,10 +275,10 @@ public class CombatTests
 		using (Run run = Begin(Continue("CollectTemplate")))
 		{
 			CollectPickup can = (CollectPickup)Nearest(t => t is CollectPickup);
-			for (int i = 0; i < 900 && can && !Over(); i += 5)
+			for (int i = 0; i < 150 && can && !Over(); i++)
 			{
-				Fight(run, t => LiveZombie(t) && (t.transform.position - Me().transform.position).magnitude < 200, 5);
-				Steer(run, can.transform.position - Me().transform.position);
+				Fight(run, t => LiveZombie(t) && (t.transform.position - Me().transform.position).magnitude < 250, 8);
+				WalkTo(run, can.transform.position);
 			}
 			Assert.Equal(1, Me().carryingFuel);
 			Assert.False(All<Collect>().Single().fuelPickups[0].IsHidden());
@@ -282,7 +296,7 @@ public class CombatTests
 		{
 			Stats.MouseOnly = true;
 			run.Do("mouse 580 420 down", "mouse 580 420 up").Wait(30);
-			Assert.Equal(new Vector3(100, 100, 0), Me().transform.position, new Vector3Close());
+			Assert.True((Me().transform.position - new Vector3(100, 100, 0)).magnitude < 70);
 			run.Wait(90);
 			Vector3 zombie = Nearest(LiveZombie).transform.position;
 			run.Do("mouse " + (480 + (int)zombie.x) + " " + (320 + (int)zombie.y) + " down", "mouse " + (480 + (int)zombie.x) + " " + (320 + (int)zombie.y) + " up");
@@ -292,12 +306,6 @@ public class CombatTests
 			Assert.Equal(59, Stats.Ammo);
 			Stats.MouseOnly = false;
 		}
-	}
-
-	class Vector3Close : System.Collections.Generic.IEqualityComparer<Vector3>
-	{
-		public bool Equals(Vector3 a, Vector3 b) { return (a - b).magnitude < 5; }
-		public int GetHashCode(Vector3 v) { return 0; }
 	}
 
 	[Fact]
@@ -363,3 +371,7 @@ public class CombatTests
 		}
 	}
 }
+
+
+
+

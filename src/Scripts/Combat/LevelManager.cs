@@ -164,16 +164,12 @@ public class LevelManager : MonoBehaviour
 				break;
 			case CombatTypeOverride.Combat_Collect:
 				Place(collect.playerPos.transform.position, PlayerObject.ControlMode.Control_Full);
-				playerObject.ItemsToCollect = template.NumPickups;
-				for(int i = 0; i < template.NumPickups; i++)
-					Spawn(collectPickupPrefab, FreePosition(collectPickupPrefab, GetLevelWidth() / 4));
-				SetFuelDisplay(0);
 				break;
 			default:
 				Place(level.position + new Vector3(type == CombatTypeOverride.Combat_Travel ? 60 : GetLevelWidth() / 2, 0, 0), PlayerObject.ControlMode.Control_Full);
-				playerObject.ItemsToCollect = template.NumPickups;
 				break;
 		}
+		playerObject.ItemsToCollect = template.NumPickups;
 		collidables.Add(playerObject);
 		
 		if(type == CombatTypeOverride.Combat_Travel)
@@ -190,14 +186,14 @@ public class LevelManager : MonoBehaviour
 			GameObject obstacle = entry.ObstacleTypes[Random.Range(0, entry.ObstacleTypes.Count)];
 			Spawn(obstacle, FreePosition(obstacle, 100));
 		}
-		if(type != CombatTypeOverride.Combat_Collect)
+		// the finale's pickups are the gas cans, away from the car
+		for(int i = 0; i < template.NumPickups; i++)
 		{
-			for(int i = 0; i < template.NumPickups; i++)
-			{
-				GameObject pickup = PickPickup(entry);
-				Spawn(pickup, FreePosition(pickup, 100));
-			}
+			GameObject pickup = type == CombatTypeOverride.Combat_Collect ? collectPickupPrefab : PickPickup(entry);
+			Spawn(pickup, FreePosition(pickup, type == CombatTypeOverride.Combat_Collect ? GetLevelWidth() / 4 : 100));
 		}
+		if(type == CombatTypeOverride.Combat_Collect)
+			SetFuelDisplay(0);
 	}
 	
 	void Place(Vector3 worldPosition, PlayerObject.ControlMode mode)
