@@ -125,6 +125,7 @@ public static partial class Levels
 
 		GPS gps = Make.Add<GPS>("GPS", root);
 		gps.Landmarks = Landmarks();
+		gps.roadTracks = gps.Landmarks.FindAll(l => l.Music != null).ConvertAll(l => l.Music);	// read by an endless start before Awake rebuilds it
 		GameObject mapObj = Make.Obj("MapPanel", m);
 		Map map = mapObj.AddComponent<Map>();
 		map.nums = Make.Text("Miles", mapObj);
