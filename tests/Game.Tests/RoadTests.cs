@@ -233,6 +233,9 @@ public class RoadTests
 			int score = Math.Max(0, (int)(Stats.Distance * 0.1f) - Stats.TimeTaken * 5);
 			run.Click("Next");
 			Assert.Contains("Scoring/Score: Score: " + score, run.Show());
+			run.Click("Done").Wait(20);
+			Assert.Equal("Credits", Application.loadedLevelName);
+			Assert.False(Stats.HasSavegame());	// the finished game is cleared: Continue is off and the credits don't end it again
 		}
 	}
 
@@ -246,8 +249,6 @@ public class RoadTests
 			run.Wait(20);
 			Assert.Contains("Scoring/Score: Score: 1780", run.Show());	// four alive at 5700 miles, 570 each, less 5 an hour
 			Assert.Equal(new object[] { 1780, "Ann" }, new object[] { Stats.HighScores[0], Stats.HighNames[0] });
-			run.Click("Done").Wait(20);
-			Assert.Equal("Credits", Application.loadedLevelName);
 		}
 	}
 

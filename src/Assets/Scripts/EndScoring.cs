@@ -1,6 +1,7 @@
 using UnityEngine;
 
-// The score screen of a finished game (GameOver.endScoring, EndTombstone.scoring): shows the score, enters it in the high scores, then the credits.
+// The score screen of a finished game (GameOver.endScoring, EndTombstone.scoring): shows the score, enters it in the high scores,
+// then clears the finished game's save and rolls the credits.
 // An endless run scores as the road's stat display counts it; a story game by the miles each member still alive has come, less the hours taken.
 public class EndScoring : MonoBehaviour
 {
@@ -36,6 +37,7 @@ public class EndScoring : MonoBehaviour
 	
 	public void Done()
 	{
+		Stats.ClearSaveGame();
 		GameManager.Transition("Credits");
 	}
 }
