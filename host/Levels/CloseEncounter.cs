@@ -10,6 +10,11 @@ public static partial class Levels
 	static partial void CloseEncounter()
 	{
 		Make.Camera();
+		if (CoreStuff.Instance == null)
+		{
+			NeedCore();
+			Make.Add<CloseParts.ResumeSavedFight>("ResumeSavedFight");
+		}
 		GameObject root = Make.Obj("CloseEncounter");
 
 		GameObject player = Make.Obj("Player", root);
@@ -85,6 +90,17 @@ public static partial class Levels
 	// the scene's parts
 	static class CloseParts
 	{
+		// pressing Play on this scene: after the core has loaded the save, its fight's template is taken up (the scene is already here)
+		public class ResumeSavedFight : MonoBehaviour
+		{
+			void Awake()
+			{
+				GameManager.LastLevel = "CloseEncounter";
+				if (!string.IsNullOrEmpty(Stats.CurrentCombat))
+					Stats.LaunchCombat(Stats.CurrentCombat);
+			}
+		}
+
 		// a mode's object with its HUD (ammo text, reload slider), the shared gun and bullet
 		public static T Mode<T>(string name, GameObject root, GunLine gun, GameObject bullet) where T : CloseEncounter
 		{

@@ -5,7 +5,7 @@ using Xunit;
 public class CloseEncounterTests
 {
 	// a new game with a party of five and 10 ammo, then the template launched as a road event, the put-down panel or a POI would
-	static Run Launch(Stats.CombatTemplate template, string convGoTo = "", int seed = 1, int target = 1, int damage = 0)
+	static Run Launch(Stats.CombatTemplate template, string convGoTo = "", int seed = 1, int target = 1, System.Action setup = null)
 	{
 		Run run = new Run(seed: seed);
 		run.Wait(100).Click("NewGame");
@@ -15,7 +15,8 @@ public class CloseEncounterTests
 		Stats.Ammo = 10;
 		GameManager.convGoTo = convGoTo;
 		GameManager.TargetPlayer = Stats.players[target];
-		GameManager.TargetPlayer.ChangeHealth(-damage);
+		if (setup != null)
+			setup();
 		Stats.LaunchCombat(template);
 		run.Wait(15);
 		Assert.Equal("CloseEncounter", Application.loadedLevelName);
@@ -40,9 +41,9 @@ public class CloseEncounterTests
 	}
 
 	[Fact]
-	public void ZombieHeadshotKillsItAndGoesBackToTheRoad()
+	public void ZombieHeadshotKillsItAndGoesBackToThePointOfInterest()
 	{
-		using (Run run = Launch(Stats.CombatTemplate.CloseEncounterTemplate(), seed: 2))
+		using (Run run = Launch(Stats.CombatTemplate.CloseEncounterTemplate(), "2b", 2))	// POI 2a's "Help him"
 		{
 			Assert.Contains("ZombieEncounter/Ammo: Ammo: 10", run.Show());
 			Assert.NotNull(GameObject.Find("Zombie"));	// walking
@@ -50,7 +51,8 @@ public class CloseEncounterTests
 			Assert.Equal(9, Stats.Ammo);
 			Assert.Equal("Die", Zombie().GetCurAnim().name);
 			run.Wait(100);
-			Assert.Equal("Road", Application.loadedLevelName);
+			Assert.Equal("PointOfInterest", Application.loadedLevelName);
+			Assert.Contains("Thanks man", run.Show());
 			Assert.Equal(100, Stats.players[0].health);
 			Assert.Equal("", Stats.CurrentCombat);
 		}
@@ -74,6 +76,19 @@ public class CloseEncounterTests
 				Assert.Equal(75, Stats.players[0].health);
 				Assert.Equal("", Stats.CurrentCombat);
 			}
+	}
+
+	[Fact]
+	public void BiteThatTakesTheLeadersLastHealthEndsTheGame()
+	{
+		using (Run run = Launch(Stats.CombatTemplate.CloseEncounterTemplate()))
+		{
+			Stats.players[0].health = 20;
+			run.Wait(600);
+			Assert.Equal("GameOver", Application.loadedLevelName);
+			Assert.Equal(eCondition.PassedOut, Stats.players[0].condition);
+			Assert.Equal("", Stats.CurrentCombat);
+		}
 	}
 
 	[Fact]
@@ -122,7 +137,7 @@ public class CloseEncounterTests
 	[Fact]
 	public void PutDownKillsTheTargetAndGoesBackToTheRoad()
 	{
-		using (Run run = Launch(Stats.CombatTemplate.PutDownTemplate(), target: 3, damage: 100))	// passed out: the lying sprite
+		using (Run run = Launch(Stats.CombatTemplate.PutDownTemplate(), target: 3, setup: () => Stats.players[3].ChangeHealth(-100)))	// passed out: the lying sprite
 		{
 			Assert.Null(GameObject.Find("PartyMember"));
 			Vector3 legs = GameObject.Find("Legs").transform.position;
@@ -143,7 +158,10 @@ public class CloseEncounterTests
 		{
 			run.Wait(250);
 			Assert.DoesNotContain("CantDoIt", run.Show());
-			Assert.Contains("PutDown/CantDoIt: I can't do it [button]", run.Wait(60).Show());
+			run.Wait(60).Click("CantDoIt").Wait(20);
+			Assert.Equal("Road", Application.loadedLevelName);
+			Assert.Equal(eCondition.Healthy, Stats.players[1].condition);
+			Assert.Equal("", Stats.CurrentCombat);
 		}
 		using (Run run = Launch(Stats.CombatTemplate.PutDownTemplate(), "Done"))
 		{
@@ -153,6 +171,33 @@ public class CloseEncounterTests
 			run.Click("Done").Wait(20);
 			Assert.Equal("Road", Application.loadedLevelName);
 			Assert.Equal("", GameManager.convGoTo);
+		}
+	}
+
+	[Fact]
+	public void PutDownInTheTutorialEndsItAndRestoresTheParty()
+	{
+		using (Run run = Launch(Stats.CombatTemplate.PutDownTemplate(), setup: () =>
+		{
+			Stats.bTutorial = true;	// as the tutorial's travel fight leaves it: Bo renamed Clements and bitten
+			Stats.StoredTutorialPlayerName = "Bo";
+			Stats.players[1].playerName = "Clements";
+			Stats.players[1].infected = true;
+			Stats.players[2].ChangeHealth(-50);
+		}))
+		{
+			Assert.DoesNotContain("Ammo", run.Show());
+			run.Wait(330);
+			Assert.DoesNotContain("CantDoIt", run.Show());
+			Shoot(run, -200, 20, 120);
+			Assert.Contains("PutDown/KillText: Ann put down Clements.", run.Show());
+			run.Click("Done").Wait(20);
+			Assert.Equal("Road", Application.loadedLevelName);
+			Assert.False(Stats.bTutorial);
+			Assert.Equal("Bo", Stats.players[1].playerName);
+			Assert.False(Stats.players[1].infected);
+			Assert.Equal(eCondition.Healthy, Stats.players[1].condition);
+			Assert.Equal(100, Stats.players[2].health);
 		}
 	}
 }
