@@ -48,12 +48,15 @@ public static partial class Levels
 		FillCarUpgrades(upgrades);
 		FillCombatTraining(training);
 		FillEndlessModifiers(modifiers);
+		FillSkulls(skulls);
 		foreach (GameObject go in info)
 			foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
 				Make.Fill(c);
 		coreStuff.infoObjects = info;
 
+		OTDebug debugMenu = DebugMenu(core);
 		GameManager manager = Make.Add<GameManager>("GameManager", core);
+		DebugMenu(debugMenu, manager);
 		GameObject transition = Make.Prefab("Transition");
 		transition.AddComponent<Transition>().cover = Make.Obj("Cover", transition);
 		manager.transitionPrefab = transition;
