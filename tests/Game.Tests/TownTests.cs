@@ -250,7 +250,7 @@ public class TownTests
 	}
 
 	// A massive ravenous horde: sneaking passes only on a roll under 0.2; the overrun (roll 0.86 here) costs three supplies, car
-	// health (40 x the miss) and a life, and the popup lists every loss, the one that emptied the stock too.
+	// health (40 x the miss) and a life, and the popup lists every loss, the one that emptied the stock too. Chainsaw Windows fight through it.
 	[Fact]
 	public void FordingOddsAndTheOverrun()
 	{
@@ -265,6 +265,13 @@ public class TownTests
 			Assert.Equal(100 - (int)(40 * (0.86498666f - 0.2f)), Stats.CarHealth);
 			Assert.Contains("Bo was dragged from the station wagon", popup);
 			Assert.Equal(eCondition.Dead, Stats.players[1].condition);
+		}
+		using (Run run = Horde(Game(seed: 3)))
+		{
+			Stats.GiveCarUpgrade(Stats.GetCarUpgrade("Chainsaw Windows"));
+			run.Click("Fight").Wait(320);
+			Assert.Equal("Your Chainsaw Windows kept the horde at bay as you fought your way through.", run.Session.Find<BTButton>("Okay").Text);
+			Assert.Equal(100, Stats.CarHealth);
 		}
 	}
 
