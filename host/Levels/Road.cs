@@ -238,17 +238,6 @@ public static partial class Levels
 
 		List<QuavivoPanel> panels = new List<QuavivoPanel>(Panels(roadObj, menuObj, pauseObj));
 		RoadTown(root, main, panels, gps, menu, menuManager, menuPanels, tabs, partyObj, back.spriteText);
-		if (gps.cityPanel == null)
-		{
-			// no town panels built: a plain arrival panel that opens the road menu
-			gps.cityPanel = Make.Add<CityPanel>("CityPanel", main.gameObject);
-			gps.cityPanel.PanelManager = main;
-			gps.cityPanel.menuPanel = menuObj;
-			gps.cityPanel.locationText = Make.Text("Location", gps.cityPanel.gameObject);
-			Make.Button("Continue", gps.cityPanel.gameObject, "Continue", gps.cityPanel, "Close");
-			Make.Fill(gps.cityPanel);
-			panels.Add(Panels(gps.cityPanel.gameObject)[0]);
-		}
 		Make.Fill(gps);
 		main.InitialPanel = roadObj;
 		main.panels = panels.ToArray();
