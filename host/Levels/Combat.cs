@@ -231,7 +231,7 @@ static class CombatScene
 		RotundZombie rotund = MakeZombie<RotundZombie>("RotundZombie", 35);
 		rotund.StunTime = 1.5f;
 		manager.rotundZombiePrefab = rotund.gameObject;
-		HalfZombie half = MakeZombie<HalfZombie>("HalfZombie", 21);
+		HalfZombie half = MakeZombie<HalfZombie>("HalfZombie", 45);	// a push out of a collision is a step of WalkSpeed/30: over 1, or it never leaves the collision
 		Anims(half.GetComponent<PackedSprite>(), 4, 6, "Right", "UpRight", "Up", "DownRight", "Down");
 		manager.halfZombiePrefab = half.gameObject;
 
