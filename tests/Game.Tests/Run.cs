@@ -1,9 +1,29 @@
 // Test helper: a game run through the host's own builders and frame loop, with its save folder in a temp directory.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
 
+// one test at a time (the engine and the game's state are static), always in the same order
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("ByName", "Game.Tests")]
+[assembly: TestCaseOrderer("ByName", "Game.Tests")]
+
+public class ByName : ITestCollectionOrderer, ITestCaseOrderer
+{
+	public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+	{
+		return collections.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
+	}
+
+	public IEnumerable<T> OrderTestCases<T>(IEnumerable<T> cases) where T : ITestCase
+	{
+		return cases.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
+	}
+}
 
 public class Run : IDisposable
 {
@@ -15,6 +35,8 @@ public class Run : IDisposable
 	{
 		dir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+		GameManager.StartOver();	// as a new process: the game-over check is armed, and no party yet
+		Stats.players = new PartyMember[5];
 		Session = new Session(Output, seed, debug);
 		Session.Start(level);
 	}

@@ -141,16 +141,19 @@ public class TitleTests
 			dir = run.DataDir;
 			run.Click("Tutorial").Wait(20);
 		}
-		System.Func<int, Run> resume = state =>
+		System.Func<int, System.Action, Run> resume = (state, edit) =>
 		{
 			Run run = new Run(dataDir: dir);
+			Stats.Load();
 			Stats.TutorialState = state;
+			if (edit != null)
+				edit();
 			Stats.Save();
 			Continue(run);
 			return run;
 		};
 
-		using (Run run = resume(Stats.eTutorialState.TUT_ScavengeEnd))
+		using (Run run = resume(Stats.eTutorialState.TUT_ScavengeEnd, null))
 		{
 			Assert.Contains("NamePanel/Tutorial: Play Tutorial [button]", run.Show());
 			Assert.Equal(Stats.eTutorialState.TUT_RestStart, Stats.TutorialState);
@@ -158,21 +161,19 @@ public class TitleTests
 			Assert.Equal("Combat", Application.loadedLevelName);
 			Assert.Equal("Ann", Stats.players[0].playerName);
 		}
-		using (Run run = resume(Stats.eTutorialState.TUT_FerryIntro))
+		using (Run run = resume(Stats.eTutorialState.TUT_FerryIntro, null))
 		{
 			run.Click("TutorialPanel1/Next").Wait(20);
 			Assert.Equal("Combat", Application.loadedLevelName);
 			Assert.Equal(Stats.eTutorialState.TUT_FerryIntro2, Stats.TutorialState);
 			Assert.Equal("TutorialTravelTemplate", Stats.CurrentCombat);
 		}
-		using (Run run = resume(Stats.eTutorialState.TUT_FerryIntro2))
+		using (Run run = resume(Stats.eTutorialState.TUT_FerryIntro2, null))
 		{
 			run.Wait(20);
 			Assert.Equal("Combat", Application.loadedLevelName);
 		}
-		Stats.players[1].Kill();
-		Stats.players[1].infected = true;
-		using (Run run = resume(Stats.eTutorialState.TUT_FerryReset))
+		using (Run run = resume(Stats.eTutorialState.TUT_FerryReset, () => { Stats.players[1].Kill(); Stats.players[1].infected = true; }))
 		{
 			Assert.Equal(Stats.eTutorialState.TUT_FerryStart, Stats.TutorialState);
 			Assert.Equal(eCondition.Healthy, Stats.players[1].condition);
@@ -180,7 +181,7 @@ public class TitleTests
 			run.Click("TutorialPanel2/Next").Wait(20);
 			Assert.Equal("Road", Application.loadedLevelName);
 		}
-		using (Run run = resume(Stats.eTutorialState.TUT_ResourceStart))
+		using (Run run = resume(Stats.eTutorialState.TUT_ResourceStart, null))
 		{
 			Assert.Equal(Stats.eTutorialState.TUT_ResourceIntro, Stats.TutorialState);
 			run.Click("TutorialPanel3/Next").Wait(20);
@@ -192,7 +193,7 @@ public class TitleTests
 			Assert.Equal(Stats.eTutorialState.TUT_ResourceEnd, Stats.TutorialState);
 			Assert.Equal(10, Stats.Medkit);
 		}
-		using (Run run = resume(Stats.eTutorialState.TUT_ResourceEnd))
+		using (Run run = resume(Stats.eTutorialState.TUT_ResourceEnd, null))
 		{
 			run.Click("TutorialPanel4/Next").Wait(20);
 			Assert.Equal("CloseEncounter", Application.loadedLevelName);
