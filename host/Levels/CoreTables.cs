@@ -4,9 +4,9 @@ using UnityEngine;
 
 public static partial class Levels
 {
-	static partial void FillCarUpgrades(CarUpgrades u)
+	static partial void FillCarUpgrades(CarUpgrades upgrades)
 	{
-		u.List = new CarUp[]
+		upgrades.List = new CarUp[]
 		{
 			Part(eCarSlot.Front, "Cowcatcher", "Plows through rubble, corpses and blockades."),
 			Part(eCarSlot.Front, "V6 Engine", "Drives 15% faster."),
@@ -34,8 +34,8 @@ public static partial class Levels
 			Part(eCarSlot.Misc, "Air Freshener", "Smells nice."),
 			Part(eCarSlot.Misc, "GPS", "Keeps you from getting lost."),
 		};
-		for (int i = 0; i < u.List.Length; i++)
-			u.List[i].frame = i + 1;
+		for (int i = 0; i < upgrades.List.Length; i++)
+			upgrades.List[i].frame = i + 1;
 	}
 
 	static CarUp Part(eCarSlot slot, string name, string description)
@@ -43,9 +43,9 @@ public static partial class Levels
 		return new CarUp { slot = slot, name = name, description = description };
 	}
 
-	static partial void FillCombatTraining(CombatTraining t)
+	static partial void FillCombatTraining(CombatTraining training)
 	{
-		t.List = new CombatTech[]
+		training.List = new CombatTech[]
 		{
 			Tech("Action Hero", "Fights like a movie hero."),
 			Tech("Money Scavenger", "Finds more money."),
