@@ -49,7 +49,6 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Clear();
 			Application.loadedLevelName = "";
-			Application.loadedLevel = 0;
 			Random.Seed(seed);
 		}
 
@@ -101,7 +100,6 @@ namespace UnityEngine
 				index = levelNames.Count - 1;
 			}
 			Application.loadedLevelName = name;
-			Application.loadedLevel = index;
 			Time.levelLoadTime = Time.time;
 			pendingLevel = null;
 			bool built = false;
@@ -461,17 +459,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner)
-		{
-			foreach (Coroutine co in coroutines)
-			{
-				if (ReferenceEquals(co.owner, owner))
-				{
-					co.done = true;
-				}
-			}
-		}
-
 		static void ResumeCoroutines()
 		{
 			foreach (Coroutine co in coroutines.ToArray())
@@ -485,87 +472,36 @@ namespace UnityEngine
 					co.done = true;
 					continue;
 				}
-				if (Time.time < co.resumeAt || (!(co.waitFor is null) && !co.waitFor.done))
-				{
-					continue;
-				}
-				co.waitFor = null;
 				Step(co);
 			}
 			coroutines.RemoveAll(co => co.done);
 		}
 
+		// the game's coroutines yield only to wait one frame
 		static void Step(Coroutine co)
 		{
-			while (true)
+			try
 			{
-				IEnumerator top = co.stack.Peek();
-				bool more;
-				try
-				{
-					more = top.MoveNext();
-				}
-				catch (Exception e)
-				{
-					LogException(e);
-					co.done = true;
-					return;
-				}
-				if (!more)
-				{
-					co.stack.Pop();
-					if (co.stack.Count == 0)
-					{
-						co.done = true;
-						return;
-					}
-					continue;
-				}
-				object yielded = top.Current;
-				if (yielded is IEnumerator)
-				{
-					co.stack.Push((IEnumerator)yielded);
-					continue;
-				}
-				if (yielded is WaitForSeconds)
-				{
-					co.resumeAt = Time.time + ((WaitForSeconds)yielded).seconds;
-				}
-				else if (yielded is Coroutine)
-				{
-					co.waitFor = (Coroutine)yielded;
-				}
-				return;
+				co.done = !co.routine.MoveNext();
+			}
+			catch (Exception e)
+			{
+				LogException(e);
+				co.done = true;
 			}
 		}
 	}
 
-	public class YieldInstruction
-	{
-	}
-
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal readonly MonoBehaviour owner;
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal float resumeAt;
-		internal Coroutine waitFor;
+		internal readonly IEnumerator routine;
 		internal bool done;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			stack.Push(routine);
-		}
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal readonly float seconds;
-
-		public WaitForSeconds(float seconds)
-		{
-			this.seconds = seconds;
+			this.routine = routine;
 		}
 	}
 
@@ -610,7 +546,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName { get; internal set; } = "";
-		public static int loadedLevel { get; internal set; }
 		public static int targetFrameRate { get; set; } = -1;
 
 		public static void LoadLevel(string name)

@@ -16,10 +16,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name) : this(name, false)
 		{
 		}
@@ -51,11 +47,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody
 		{
 			get { return GetComponent<Rigidbody>(); }
-		}
-
-		public bool activeSelf
-		{
-			get { return activeFlag; }
 		}
 
 		public bool activeInHierarchy
@@ -142,18 +133,6 @@ namespace UnityEngine
 				if (!c.destroyed && c is T)
 				{
 					return (T)c;
-				}
-			}
-			return null;
-		}
-
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components)
-			{
-				if (!c.destroyed && type.IsInstanceOfType(c))
-				{
-					return c;
 				}
 			}
 			return null;
@@ -284,16 +263,6 @@ namespace UnityEngine
 			return owner.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return owner.GetComponent(type);
-		}
-
-		public T[] GetComponents<T>() where T : Component
-		{
-			return owner.GetComponents<T>();
-		}
-
 		public T GetComponentInChildren<T>() where T : Component
 		{
 			return owner.GetComponentInChildren<T>();
@@ -302,11 +271,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() where T : Component
 		{
 			return owner.GetComponentsInChildren<T>(false);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
-		{
-			return owner.GetComponentsInChildren<T>(includeInactive);
 		}
 	}
 
@@ -342,11 +306,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return EngineHost.StartCoroutine(this, routine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			EngineHost.StopCoroutines(this);
 		}
 	}
 }

@@ -5,9 +5,8 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0,
 		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		A = 97, B, D = 100, I = 105, J, K, O = 111, P, Q, R, S, T, U, W = 119, X, Y,
 		UpArrow = 273, DownArrow, RightArrow, LeftArrow
 	}
 
@@ -15,7 +14,6 @@ namespace UnityEngine
 	{
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> released = new HashSet<KeyCode>();
 		static bool mouseHeld;
 		static bool mouseWasHeld;
 
@@ -32,10 +30,7 @@ namespace UnityEngine
 
 		public static void KeyUp(KeyCode key)
 		{
-			if (held.Remove(key))
-			{
-				released.Add(key);
-			}
+			held.Remove(key);
 		}
 
 		public static void SetMouse(float x, float y, bool down)
@@ -47,7 +42,6 @@ namespace UnityEngine
 		internal static void EndFrame()
 		{
 			pressed.Clear();
-			released.Clear();
 			mouseWasHeld = mouseHeld;
 		}
 
@@ -69,11 +63,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key)
 		{
 			return pressed.Contains(key);
-		}
-
-		public static bool GetKeyUp(KeyCode key)
-		{
-			return released.Contains(key);
 		}
 
 		public static bool GetMouseButton(int button)

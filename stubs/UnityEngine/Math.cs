@@ -65,11 +65,6 @@ namespace UnityEngine
 			return new Vector2(a.x * d, a.y * d);
 		}
 
-		public static Vector2 operator *(float d, Vector2 a)
-		{
-			return new Vector2(a.x * d, a.y * d);
-		}
-
 		public static bool operator ==(Vector2 a, Vector2 b)
 		{
 			return (a - b).sqrMagnitude < 1e-10f;
@@ -78,16 +73,6 @@ namespace UnityEngine
 		public static bool operator !=(Vector2 a, Vector2 b)
 		{
 			return !(a == b);
-		}
-
-		public override bool Equals(object other)
-		{
-			return other is Vector2 && x.Equals(((Vector2)other).x) && y.Equals(((Vector2)other).y);
-		}
-
-		public override int GetHashCode()
-		{
-			return HashCode.Combine(x, y);
 		}
 
 		public override string ToString()
@@ -199,11 +184,6 @@ namespace UnityEngine
 			return new Vector3(a.x * d, a.y * d, a.z * d);
 		}
 
-		public static Vector3 operator *(float d, Vector3 a)
-		{
-			return new Vector3(a.x * d, a.y * d, a.z * d);
-		}
-
 		public static Vector3 operator /(Vector3 a, float d)
 		{
 			return new Vector3(a.x / d, a.y / d, a.z / d);
@@ -227,16 +207,6 @@ namespace UnityEngine
 		public static implicit operator Vector3(Vector2 v)
 		{
 			return new Vector3(v.x, v.y, 0);
-		}
-
-		public override bool Equals(object other)
-		{
-			return other is Vector3 && x.Equals(((Vector3)other).x) && y.Equals(((Vector3)other).y) && z.Equals(((Vector3)other).z);
-		}
-
-		public override int GetHashCode()
-		{
-			return HashCode.Combine(x, y, z);
 		}
 
 		public override string ToString()
@@ -331,11 +301,6 @@ namespace UnityEngine
 		{
 			Quaternion p = q * new Quaternion(v.x, v.y, v.z, 0) * new Quaternion(-q.x, -q.y, -q.z, q.w);
 			return new Vector3(p.x, p.y, p.z);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
 		}
 	}
 
@@ -456,26 +421,6 @@ namespace UnityEngine
 		public static Color black
 		{
 			get { return new Color(0, 0, 0, 1); }
-		}
-
-		public static bool operator ==(Color lhs, Color rhs)
-		{
-			return lhs.r == rhs.r && lhs.g == rhs.g && lhs.b == rhs.b && lhs.a == rhs.a;
-		}
-
-		public static bool operator !=(Color lhs, Color rhs)
-		{
-			return !(lhs == rhs);
-		}
-
-		public override bool Equals(object other)
-		{
-			return other is Color && this == (Color)other;
-		}
-
-		public override int GetHashCode()
-		{
-			return HashCode.Combine(r, g, b, a);
 		}
 
 		public override string ToString()

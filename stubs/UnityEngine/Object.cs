@@ -40,11 +40,6 @@ namespace UnityEngine
 			return !(o is null) && !o.destroyed;
 		}
 
-		public override string ToString()
-		{
-			return name + " (" + GetType().FullName + ")";
-		}
-
 		public static Object Instantiate(Object original)
 		{
 			return Cloner.Clone(original, false, Vector3.zero, Quaternion.identity);

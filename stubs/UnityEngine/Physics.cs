@@ -146,14 +146,6 @@ namespace UnityEngine
 				Send(a, "OnTriggerStay", b);
 				Send(b, "OnTriggerStay", a);
 			}
-			foreach ((Collider a, Collider b) in touching)
-			{
-				if (!now.Contains((a, b)))
-				{
-					Send(a, "OnTriggerExit", b);
-					Send(b, "OnTriggerExit", a);
-				}
-			}
 			touching = now;
 		}
 

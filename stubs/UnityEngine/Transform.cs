@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine (UnityEngine): Transform (hierarchy, position, rotation, scale).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public sealed class Transform : Component, IEnumerable
+	public sealed class Transform : Component
 	{
 		[NonSerialized] internal Transform parentT;
 		[NonSerialized] internal readonly List<Transform> children = new List<Transform>();
@@ -31,21 +30,6 @@ namespace UnityEngine
 				}
 				return t;
 			}
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return children.ToArray().GetEnumerator();
 		}
 
 		public Vector3 lossyScale

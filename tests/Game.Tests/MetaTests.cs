@@ -198,7 +198,7 @@ public class MetaTests
 		{
 			Assert.Contains("Buttons/Endless: Endless Mode [button]", run.Show());
 			run.Click("Extras").Click("GetExpansion");
-			Assert.False(TitlePanel.Instance.storePopup.activeSelf);
+			Assert.False(TitlePanel.Instance.storePopup.active);
 			Assert.False(PreviewLabs.PlayerPrefs.GetBool("Christmas"));
 			Assert.Contains("Extras/GetExpansion: Get Expansion [button]", run.Show());
 		}
@@ -219,7 +219,7 @@ public class MetaTests
 				IAPManager.TestAnswersPaid = false;
 			}
 			Assert.True(PreviewLabs.PlayerPrefs.GetBool("Christmas"));
-			Assert.False(TitlePanel.Instance.storePopup.activeSelf);
+			Assert.False(TitlePanel.Instance.storePopup.active);
 			Assert.Contains("Buttons/Endless: Endless Mode [button]", run.Show());
 		}
 	}

@@ -104,10 +104,10 @@ public class MiscTests
 		using (Run run = new Run("Fuck"))
 		{
 			run.Do("mouse 900 300 down").Wait(150);
-			Assert.False(CarControls.Instance.gameObject.activeSelf);
+			Assert.False(CarControls.Instance.gameObject.active);
 			Assert.Equal("GAME OVER", FuckStats.Instance.eventText.Text);
 			run.Do("mouse 900 300 up").Click("Retry").Wait(2);
-			Assert.True(CarControls.Instance.gameObject.activeSelf);
+			Assert.True(CarControls.Instance.gameObject.active);
 			Assert.Equal(0, FuckStats.Instance.deadCounter);
 			Assert.DoesNotContain("Retry", run.Show());
 			run.Click("Quit").Wait(120);
