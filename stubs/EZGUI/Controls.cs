@@ -64,32 +64,10 @@ public class UIButton : AutoSpriteControlBase
 {
 }
 
+// the game only sets Value, never reads it
 public class UIRadioBtn : AutoSpriteControlBase
 {
-	bool value;
-
-	// checking one button unchecks the other radio buttons under the same parent
-	public bool Value
-	{
-		get { return value; }
-		set
-		{
-			this.value = value;
-			if (!value || transform.parent == null)
-				return;
-			foreach (Transform sibling in transform.parent)
-			{
-				UIRadioBtn other = sibling.GetComponent<UIRadioBtn>();
-				if (other != null && other != this)
-					other.value = false;
-			}
-		}
-	}
-
-	protected override void Pressed()
-	{
-		Value = true;
-	}
+	public bool Value;
 }
 
 public class UIStateToggleBtn : AutoSpriteControlBase
@@ -100,11 +78,6 @@ public class UIStateToggleBtn : AutoSpriteControlBase
 	public int StateNum
 	{
 		get { return state; }
-	}
-
-	public string StateName
-	{
-		get { return stateNames[state]; }
 	}
 
 	public void SetToggleState(string stateName)
@@ -149,13 +122,8 @@ public class UITextField : AutoSpriteControlBase
 {
 }
 
+// the game only sets Value, never reads it
 public class UIProgressBar : AutoSpriteControlBase
 {
-	float value;
-
-	public float Value
-	{
-		get { return value; }
-		set { this.value = UISlider.Clamp01(value); }
-	}
+	public float Value;
 }

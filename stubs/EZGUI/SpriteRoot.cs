@@ -6,7 +6,6 @@ public class SpriteRoot : MonoBehaviour
 	public float width;
 	public float height;
 	bool hidden;
-	float rightFraction = 1f;
 
 	public void SetSize(float w, float h)
 	{
@@ -24,10 +23,9 @@ public class SpriteRoot : MonoBehaviour
 		return hidden;
 	}
 
-	// shows only the left fraction (0..1) of the sprite
+	// would draw only the left fraction (0..1) of the sprite; nothing is drawn here
 	public void TruncateRight(float pct)
 	{
-		rightFraction = pct < 0f ? 0f : pct > 1f ? 1f : pct;
 	}
 }
 

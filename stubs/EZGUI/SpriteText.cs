@@ -10,7 +10,7 @@ public class SpriteText : MonoBehaviour
 	public float characterSize = 20f;
 	public Camera RenderCamera;
 	string text = "";
-	Color color = Color.white;
+	public Color Color = Color.white;	// set by the game, never read
 
 	static readonly Regex colorCode = new Regex(@"RGBA\([^)]*\)");
 
@@ -20,15 +20,9 @@ public class SpriteText : MonoBehaviour
 		set { text = value; }
 	}
 
-	public Color Color
-	{
-		get { return color; }
-		set { color = value; }
-	}
-
 	public void SetColor(Color c)
 	{
-		color = c;
+		Color = c;
 	}
 
 	// the shown characters of each line, colour codes removed

@@ -1,7 +1,7 @@
 // Stand-in for the native in-app purchase plugin (IAPManager). The game learns a purchase's result the way the native side tells it:
 // a UnitySendMessage to the GameManager object, whose GameManager.ProductPurchased(string) / ProductFailedPurchase(string) pass the
 // product id ("Endless", the EProductNames name) on to IAPIntegration. Here that message is sent at once, by name, to every component
-// of the active object named "GameManager" (or else of the first object carrying a GameManager component).
+// of the active object named "GameManager".
 // No store is reachable, so every purchase fails (unpaid). Only a test may set TestAnswersPaid to have purchases succeed.
 using System;
 using System.Reflection;
@@ -24,11 +24,6 @@ public static class IAPManager
 		string message = TestAnswersPaid ? "ProductPurchased" : "ProductFailedPurchase";
 		Debug.Log("IAPManager: buying " + id + " -> " + message);
 		GameObject target = GameObject.Find("GameManager");
-		if (target == null)
-			foreach (GameObject go in EngineHost.Objects)
-				foreach (Component c in go.GetComponents<Component>())
-					if (target == null && c.GetType().Name == "GameManager")
-						target = go;
 		if (target == null)
 		{
 			Debug.LogError("IAPManager: no GameManager object to send " + message + " to");
