@@ -187,36 +187,17 @@ namespace UnityEngine
 			}
 		}
 
+		// the game finds objects by plain name only
 		public static GameObject Find(string name)
 		{
-			string[] path = name.Split('/');
-			bool fromRoot = name.StartsWith("/");
 			foreach (GameObject go in EngineHost.Objects)
 			{
-				if (!go.destroyed && go.activeInHierarchy && MatchesPath(go.transformComponent, path, fromRoot))
+				if (!go.destroyed && go.activeInHierarchy && go.objName == name)
 				{
 					return go;
 				}
 			}
 			return null;
-		}
-
-		static bool MatchesPath(Transform t, string[] path, bool fromRoot)
-		{
-			int i = path.Length - 1;
-			if (t.owner.objName != path[i])
-			{
-				return false;
-			}
-			for (i--; i >= 0 && path[i].Length > 0; i--)
-			{
-				t = t.parentT;
-				if (t is null || t.owner.objName != path[i])
-				{
-					return false;
-				}
-			}
-			return !fromRoot || t.parentT is null;
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
