@@ -19,20 +19,20 @@ public static partial class Levels
 
 		GameObject player = Make.Obj("Player", root);
 		player.transform.position = new Vector3(400, 0, 0);
-		CloseParts.Box(player, 40, 400);
+		CombatScene.Box(player, 40, 400);
 		player.AddComponent<CloseEncounterCollision>().collideType = CloseEncounterCollision.eCollideType.player;
 
 		GunLine gun = Make.Add<GunLine>("GunLine", root);
 		gun.gunPixel = Make.Prefab("GunPixel");
 		gun.handPixel = Make.Prefab("HandPixel");
 		gun.armPixel = Make.Prefab("ArmPixel");
-		gun.gunStart = CloseParts.At("GunStart", gun.gameObject, 300, 0);
-		gun.gunEnd = CloseParts.At("GunEnd", gun.gameObject, 201, 0);
-		gun.armStart = CloseParts.At("ArmStart", gun.gameObject, 360, 36);
-		gun.armEnd = CloseParts.At("ArmEnd", gun.gameObject, 252, -9);
+		gun.gunStart = CombatScene.At("GunStart", gun.gameObject, 300, 0);
+		gun.gunEnd = CombatScene.At("GunEnd", gun.gameObject, 201, 0);
+		gun.armStart = CombatScene.At("ArmStart", gun.gameObject, 360, 36);
+		gun.armEnd = CombatScene.At("ArmEnd", gun.gameObject, 252, -9);
 
 		GameObject bullet = Make.Prefab("Bullet");
-		CloseParts.Box(bullet, 18, 18);
+		CombatScene.Box(bullet, 18, 18);
 		bullet.AddComponent<Rigidbody>();
 		bullet.AddComponent<CloseEncounterCollision>().collideType = CloseEncounterCollision.eCollideType.bullet;
 
@@ -40,12 +40,12 @@ public static partial class Levels
 		ZombieCloseEncounter zombie = CloseParts.Mode<ZombieCloseEncounter>("ZombieEncounter", root, gun, bullet);
 		zombie.walkSpeed = 50;
 		zombie.damageToDeal = 25;
-		zombie.zombie = CloseParts.At("Zombie", zombie.gameObject, -450, 0);
+		zombie.zombie = CombatScene.At("Zombie", zombie.gameObject, -450, 0);
 		zombie.targetSprite = CloseParts.Sprite(zombie.zombie, new UVAnimation { name = "Die", frameCount = 6 }, new UVAnimation { name = "Walk", frameCount = 4, framerate = 8, loopCycles = -1 });
 		CloseParts.HitBox(zombie, zombie.zombie, CloseEncounterHitBox.eHitArea.Head, 0, 75, 40, 40);
 		CloseParts.HitBox(zombie, zombie.zombie, CloseEncounterHitBox.eHitArea.Torso, 0, 10, 60, 90);
 		CloseParts.HitBox(zombie, zombie.zombie, CloseEncounterHitBox.eHitArea.Legs, 0, -80, 50, 90);
-		zombie.zombieCrawling = CloseParts.At("ZombieCrawling", zombie.gameObject, -450, -150);
+		zombie.zombieCrawling = CombatScene.At("ZombieCrawling", zombie.gameObject, -450, -150);
 		CloseParts.Sprite(zombie.zombieCrawling, new UVAnimation { name = "Die", frameCount = 6 }, new UVAnimation { name = "Crawl", frameCount = 4, framerate = 4, loopCycles = -1 });
 		CloseParts.HitBox(zombie, zombie.zombieCrawling, CloseEncounterHitBox.eHitArea.Head, 50, 20, 40, 40);
 		CloseParts.HitBox(zombie, zombie.zombieCrawling, CloseEncounterHitBox.eHitArea.Torso, 0, 0, 60, 40);
@@ -56,7 +56,7 @@ public static partial class Levels
 
 		// the hostage: the bandit's head above the party member he holds, his legs below
 		Hostage hostage = CloseParts.Mode<Hostage>("Hostage", root, gun, bullet);
-		GameObject scene = CloseParts.At("Bandit", hostage.gameObject, -250, 0);
+		GameObject scene = CombatScene.At("Bandit", hostage.gameObject, -250, 0);
 		hostage.targetSprite = CloseParts.Sprite(scene);
 		CloseParts.HitBox(hostage, scene, CloseEncounterHitBox.eHitArea.Head, -10, 90, 40, 40);
 		CloseParts.HitBox(hostage, scene, CloseEncounterHitBox.eHitArea.Torso, 20, -5, 70, 126);
@@ -68,13 +68,13 @@ public static partial class Levels
 
 		// putting down: the party member standing, or lying passed out; any hit area kills
 		KillPartyMember kill = CloseParts.Mode<KillPartyMember>("PutDown", root, gun, bullet);
-		kill.partyMember = CloseParts.At("PartyMember", kill.gameObject, -200, 0);
+		kill.partyMember = CombatScene.At("PartyMember", kill.gameObject, -200, 0);
 		kill.targetSprite = CloseParts.Sprite(kill.partyMember);
 		CloseParts.HitBox(kill, kill.partyMember, CloseEncounterHitBox.eHitArea.Head, 0, 80, 36, 36);
 		CloseParts.HitBox(kill, kill.partyMember, CloseEncounterHitBox.eHitArea.Torso, 0, 20, 50, 80);
 		CloseParts.HitBox(kill, kill.partyMember, CloseEncounterHitBox.eHitArea.Junk, 0, -32, 40, 24);
 		CloseParts.HitBox(kill, kill.partyMember, CloseEncounterHitBox.eHitArea.Legs, 0, -85, 40, 80);
-		kill.partyMemberIncap = CloseParts.At("PartyMemberIncap", kill.gameObject, -200, -150);
+		kill.partyMemberIncap = CombatScene.At("PartyMemberIncap", kill.gameObject, -200, -150);
 		CloseParts.Sprite(kill.partyMemberIncap);
 		CloseParts.HitBox(kill, kill.partyMemberIncap, CloseEncounterHitBox.eHitArea.Head, -90, 0, 36, 36);
 		CloseParts.HitBox(kill, kill.partyMemberIncap, CloseEncounterHitBox.eHitArea.Torso, -30, 0, 80, 40);
@@ -115,21 +115,6 @@ public static partial class Levels
 			return mode;
 		}
 
-		public static GameObject At(string name, GameObject parent, float x, float y)
-		{
-			GameObject go = Make.Obj(name, parent);
-			go.transform.position = new Vector3(x, y, 0);
-			return go;
-		}
-
-		public static BoxCollider Box(GameObject go, float width, float height)
-		{
-			BoxCollider box = go.AddComponent<BoxCollider>();
-			box.isTrigger = true;
-			box.size = new Vector3(width, height, 20);
-			return box;
-		}
-
 		public static PackedSprite Sprite(GameObject go, params UVAnimation[] animations)
 		{
 			PackedSprite sprite = go.AddComponent<PackedSprite>();
@@ -141,7 +126,7 @@ public static partial class Levels
 		{
 			GameObject go = Make.Obj(area.ToString(), target);
 			go.transform.localPosition = new Vector3(x, y, 0);
-			Box(go, width, height);
+			CombatScene.Box(go, width, height);
 			CloseEncounterHitBox hit = go.AddComponent<CloseEncounterHitBox>();
 			hit.closeEncounter = mode;
 			hit.hitArea = area;

@@ -141,7 +141,7 @@ static class CombatScene
 		return go;
 	}
 
-	static BoxCollider Box(GameObject go, float w, float h)
+	public static BoxCollider Box(GameObject go, float w, float h)
 	{
 		BoxCollider box = go.AddComponent<BoxCollider>();
 		box.isTrigger = true;

@@ -51,6 +51,27 @@ public static class Make
 		return Button<UIButton>(name, parent, label, target, method);
 	}
 
+	// the skull bounties panel (title extras, road pause menu): the five active skulls with their selection overlays, description, progress
+	public static GameObject Skulls(string name, GameObject parent, BetterPanelManager manager, GameObject returnPanel)
+	{
+		SkullPanel skulls = Add<SkullPanel>(name, parent);
+		GameObject go = skulls.gameObject;
+		skulls.mainPanelManager = manager;
+		skulls.returnPanel = returnPanel;
+		skulls.buttons = new BTButton[5];
+		skulls.overlays = new BTButton[5];
+		for (int i = 0; i < 5; i++)
+		{
+			skulls.buttons[i] = Button<BTButton>("Skull" + (i + 1), go, "Skull " + (i + 1), skulls, "SkullButton" + (i + 1));
+			skulls.overlays[i] = Button<BTButton>("Selected", skulls.buttons[i].gameObject, "selected", null, null);
+		}
+		skulls.description = Text("Description", go);
+		skulls.progress = Text("Progress", go);
+		skulls.earned = Text("Earned", go);
+		Button("Back", go, "Back", skulls, "Back");
+		return go;
+	}
+
 	// Fills every unset field of a component as Unity's serializer would: empty strings, arrays, lists and serializable classes,
 	// and a blank placeholder named after the field for each object reference (missing art, sounds, unset refs).
 	public static T Fill<T>(T component) where T : Component

@@ -193,21 +193,7 @@ public static partial class Levels
 		pause.rateText = Make.Text("RateText", pauseMenuObj, "Rate our game!").gameObject;
 		pause.quitButton = Make.Button("Quit", pauseMenuObj, "Quit", pause, "Quit").gameObject;
 		Make.Button("Website", pauseMenuObj, "Website", pause, "Website");
-		GameObject skullObj = Make.Obj("SkullPanel", pauseManager.gameObject);
-		SkullPanel skulls = skullObj.AddComponent<SkullPanel>();
-		skulls.mainPanelManager = main;
-		skulls.returnPanel = roadObj;
-		skulls.buttons = new BTButton[5];
-		skulls.overlays = new BTButton[5];
-		for (int i = 0; i < 5; i++)
-		{
-			skulls.buttons[i] = Make.Button<BTButton>("Skull" + (i + 1), skullObj, "Skull " + (i + 1), skulls, "SkullButton" + (i + 1));
-			skulls.overlays[i] = Make.Button<BTButton>("Overlay" + (i + 1), skulls.buttons[i].gameObject, "", null, null);
-		}
-		skulls.description = Make.Text("Description", skullObj);
-		skulls.progress = Make.Text("Progress", skullObj);
-		skulls.earned = Make.Text("Earned", skullObj);
-		Make.Button("Back", skullObj, "Back", skulls, "Back");
+		GameObject skullObj = Make.Skulls("SkullPanel", pauseManager.gameObject, main, roadObj);
 		pauseManager.InitialPanel = pauseMenuObj;
 		pauseManager.panels = Panels(pauseMenuObj, skullObj);
 

@@ -83,22 +83,7 @@ public static partial class Levels
 		extrasPanel.optionalButtons = new UIButton[] { journalBack, Make.Button("Back", achievementsObj, "Back", null, null) };
 
 		// skull bounties: the five active skulls, their description and progress
-		GameObject skullsObj = Make.Obj("Skulls", root);
-		SkullPanel skulls = skullsObj.AddComponent<SkullPanel>();
-		skulls.mainPanelManager = manager;
-		skulls.returnPanel = extrasObj;
-		skulls.buttons = new BTButton[5];
-		skulls.overlays = new BTButton[5];
-		for (int i = 0; i < 5; i++)
-		{
-			skulls.buttons[i] = Make.Button<BTButton>("Skull" + (i + 1), skullsObj, "Skull " + (i + 1), skulls, "SkullButton" + (i + 1));
-			skulls.overlays[i] = Make.Button<BTButton>("Selected", skulls.buttons[i].gameObject, "selected", null, null);
-		}
-		skulls.description = Make.Text("Description", skullsObj);
-		skulls.progress = Make.Text("Progress", skullsObj);
-		skulls.earned = Make.Text("Earned", skullsObj);
-		Make.Button("Back", skullsObj, "Back", skulls, "Back");
-		Panel(panels, skullsObj, skullsButton);
+		Panel(panels, Make.Skulls("Skulls", root, manager, extrasObj), skullsButton);
 
 		// high scores: outside the panel manager, which GameManager.OpenHighScores hides while they show
 		GameObject scoresObj = Make.Obj("HighScore");
