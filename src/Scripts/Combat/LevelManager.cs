@@ -257,8 +257,6 @@ public class LevelManager : MonoBehaviour
 			go.GetComponent<ZombieDeer>().player = playerObject;
 		if(go.GetComponent<RoadBandit>())
 			go.GetComponent<RoadBandit>().player = playerObject;
-		if(go.GetComponent<Bear>())
-			go.GetComponent<Bear>().player = playerObject;
 		if(go.GetComponent<Obstacle>() || go.GetComponent<Pickup>() || go.GetComponent<CollectPickup>())
 			collidables.Add(go.GetComponent<CollidableObject>());
 		return go;

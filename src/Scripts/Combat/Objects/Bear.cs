@@ -3,17 +3,11 @@ using UnityEngine;
 // The bear of the scavenging fights: it chases the player and kills on contact. A shot on its hitbox only slows it for a while.
 public class Bear : MovingCollidableObject
 {
-	public PlayerObject player;
 	public float SlowTime = 2.0f;
 	public float SlowFactor = 0.5f;
 	
 	private float baseSpeed;
 	private float slowEnd;
-	
-	void OnDestroy()
-	{
-		player = null;
-	}
 	
 	public override void Start()
 	{
