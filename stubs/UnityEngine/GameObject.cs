@@ -16,10 +16,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name) : this(name, false)
 		{
 		}
@@ -51,11 +47,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody
 		{
 			get { return GetComponent<Rigidbody>(); }
-		}
-
-		public bool activeSelf
-		{
-			get { return activeFlag; }
 		}
 
 		public bool activeInHierarchy
@@ -147,18 +138,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components)
-			{
-				if (!c.destroyed && type.IsInstanceOfType(c))
-				{
-					return c;
-				}
-			}
-			return null;
-		}
-
 		public T[] GetComponents<T>() where T : Component
 		{
 			List<T> list = new List<T>();
@@ -208,36 +187,17 @@ namespace UnityEngine
 			}
 		}
 
+		// the game finds objects by plain name only
 		public static GameObject Find(string name)
 		{
-			string[] path = name.Split('/');
-			bool fromRoot = name.StartsWith("/");
 			foreach (GameObject go in EngineHost.Objects)
 			{
-				if (!go.destroyed && go.activeInHierarchy && MatchesPath(go.transformComponent, path, fromRoot))
+				if (!go.destroyed && go.activeInHierarchy && go.objName == name)
 				{
 					return go;
 				}
 			}
 			return null;
-		}
-
-		static bool MatchesPath(Transform t, string[] path, bool fromRoot)
-		{
-			int i = path.Length - 1;
-			if (t.owner.objName != path[i])
-			{
-				return false;
-			}
-			for (i--; i >= 0 && path[i].Length > 0; i--)
-			{
-				t = t.parentT;
-				if (t is null || t.owner.objName != path[i])
-				{
-					return false;
-				}
-			}
-			return !fromRoot || t.parentT is null;
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
@@ -284,16 +244,6 @@ namespace UnityEngine
 			return owner.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return owner.GetComponent(type);
-		}
-
-		public T[] GetComponents<T>() where T : Component
-		{
-			return owner.GetComponents<T>();
-		}
-
 		public T GetComponentInChildren<T>() where T : Component
 		{
 			return owner.GetComponentInChildren<T>();
@@ -302,11 +252,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() where T : Component
 		{
 			return owner.GetComponentsInChildren<T>(false);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
-		{
-			return owner.GetComponentsInChildren<T>(includeInactive);
 		}
 	}
 
@@ -342,11 +287,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return EngineHost.StartCoroutine(this, routine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			EngineHost.StopCoroutines(this);
 		}
 	}
 }
