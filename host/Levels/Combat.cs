@@ -114,6 +114,7 @@ public static partial class Levels
 		manager.tutorialDude = CombatScene.Actor<TutorialDude>(Make.Obj("TutorialDude", level), 30, 50);
 		manager.tutorialDude.WalkSpeed = 150;
 		manager.tutorialDude.ProjectileType = CombatScene.projectile;
+		manager.tutorialDude.GetComponent<BoxCollider>().size = new Vector3(30, 50, 1);	// his shots start 2 behind him in depth (TutorialDude.FireAtZombie), clear of his box
 
 		combat.SetActive(false);
 	}
@@ -220,7 +221,7 @@ static class CombatScene
 	public static void Prefabs(LevelManager manager)
 	{
 		projectile = Make.Prefab("Projectile");
-		Box(projectile, 10, 10);
+		Box(projectile, 10, 10).size = new Vector3(10, 10, 1);
 		projectile.AddComponent<Projectile>().ProjectileSpeed = 600;
 
 		GameObject enemyProjectile = Make.Prefab("EnemyProjectile");

@@ -138,7 +138,7 @@ public class LevelManager : MonoBehaviour
 		motorcycle.gameObject.active = type == CombatTypeOverride.Combat_Chase;
 		collect.gameObject.active = collectMotor.gameObject.active = type == CombatTypeOverride.Combat_Collect;
 		travelGoal.gameObject.active = type == CombatTypeOverride.Combat_Travel;
-		tutorialDude.gameObject.active = type == CombatTypeOverride.Combat_Travel && Stats.bTutorial;
+		tutorialDude.gameObject.active = Stats.bTutorial;	// Clements, in both of the tutorial's fights
 		
 		switch(type)
 		{
@@ -150,6 +150,8 @@ public class LevelManager : MonoBehaviour
 			case CombatTypeOverride.Combat_Defend:
 				Place(defendPosition.playerPos.transform.position, PlayerObject.ControlMode.Control_Turret);
 				playerObject.EnemiesToKill = template.NumTotalZombies;
+				if(Stats.bTutorial)
+					tutorialDude.SetGoal(playerObject);
 				break;
 			case CombatTypeOverride.Combat_Turret:
 				Place(turret.transform.position, PlayerObject.ControlMode.Control_Turret);
@@ -290,6 +292,19 @@ public class LevelManager : MonoBehaviour
 		return zombiePrefab;
 	}
 	
+	// the tutorial's fight comes in steps (PlayerObject.EnemyKilled counts them): one zombie, then two more, then six more
+	// that Clements helps shoot; each step starts when the last one's zombies are down
+	int ZombiesToSpawn()
+	{
+		if(!Stats.bTutorial || template.CombatType != CombatTypeOverride.Combat_Defend)
+			return template.NumTotalZombies;
+		if(Stats.TutorialState == Stats.eTutorialState.TUT_RestMiddle)
+			Stats.TutorialState = Stats.eTutorialState.TUT_RestEnd;
+		else if(Stats.TutorialState == Stats.eTutorialState.TUT_ScavengeIntro)
+			Stats.TutorialState = Stats.eTutorialState.TUT_ScavengeEnd;
+		return Stats.TutorialState < Stats.eTutorialState.TUT_RestEnd ? 1 : Stats.TutorialState < Stats.eTutorialState.TUT_ScavengeEnd ? 3 : 9;
+	}
+	
 	int Alive()
 	{
 		switch(template.CombatType)
@@ -305,7 +320,7 @@ public class LevelManager : MonoBehaviour
 	void Update()
 	{
 		float t = Time.time - startTime;
-		ammoText.Text = playerObject == player ? "Ammo: " + Stats.Ammo : "";
+		ammoText.Text = playerObject == player && !Stats.bTutorial ? "Ammo: " + Stats.Ammo : "";
 		carText.Text = playerObject == playerCar ? "Car: " + Stats.CarHealth : "";
 		if(bOver)
 			return;
@@ -320,7 +335,7 @@ public class LevelManager : MonoBehaviour
 		}
 		
 		GameObject prefab = EnemyPrefab();
-		if(prefab != null && Time.time >= nextSpawn && spawned < template.NumTotalZombies && Alive() < maxAlive)
+		if(prefab != null && Time.time >= nextSpawn && spawned < ZombiesToSpawn() && Alive() < maxAlive)
 		{
 			Spawn(prefab, EdgePosition());
 			spawned++;

@@ -101,7 +101,7 @@ public class Player : PlayerObject
 	
 	public void FireProjectile( Vector2 Direction )
 	{
-		if( Stats.Ammo > 0 && LevelManager.CanShoot )
+		if( (Stats.Ammo > 0 || Stats.bTutorial) && LevelManager.CanShoot )
 		{
 			GameObject NewProjectile = (GameObject)GameObject.Instantiate( ProjectileType, transform.position, Quaternion.identity );
 			
