@@ -13,9 +13,7 @@ public class CombatTests
 		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		using (new Run(dataDir: dir).Wait(100))
 		{
-			Stats.ClearSaveGame();
-			foreach (string name in new[] { "Ann", "Bo", "Cy", "Di", "Ed" })
-				Stats.NewPlayer(name);
+			Run.NewParty();
 			Stats.NotCleared = true;
 			Stats.Ammo = 60;
 			Stats.CurrentCombat = template;

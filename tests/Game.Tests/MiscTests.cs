@@ -173,9 +173,7 @@ public class MiscTests
 		using (Run run = new Run(debug: true))
 		{
 			run.Wait(5);
-			Stats.ClearSaveGame();
-			foreach (string name in new[] { "Ann", "Bo", "Cy", "Di", "Ed" })
-				Stats.NewPlayer(name);
+			Run.NewParty();
 			run.Do("key Y");
 			Assert.Contains("DebugMenu/Close: Close [button]", run.Show());
 			run.Click("p2").Do("type PartyField 40").Click("SetHealth");

@@ -12,9 +12,7 @@ public class RoadTests
 		Run run = new Run().Wait(5);
 		AchievementManager.Init();
 		GameManager.StartOver();
-		Stats.ClearSaveGame();
-		foreach (string name in new[] { "Ann", "Bo", "Cy", "Di", "Ed" })
-			Stats.NewPlayer(name);
+		Run.NewParty();
 		Stats.Fuel = 20;
 		Stats.Food = 300;
 		Stats.Scrap = 10;
@@ -284,9 +282,7 @@ public class RoadTests
 	// a fresh party of five (booted core), every member healthy at the given health
 	static void Party(int health = 50)
 	{
-		Stats.ClearSaveGame();
-		foreach (string name in new[] { "Ann", "Bo", "Cy", "Di", "Ed" })
-			Stats.NewPlayer(name);
+		Run.NewParty();
 		foreach (PartyMember p in Stats.players)
 			p.health = health;
 		Stats.Food = 100;

@@ -43,6 +43,14 @@ public class Run : IDisposable
 
 	public string DataDir { get { return dir; } }
 
+	// a new party of five, as the title's naming panel leaves it
+	public static void NewParty()
+	{
+		Stats.ClearSaveGame();
+		foreach (string name in new[] { "Ann", "Bo", "Cy", "Di", "Ed" })
+			Stats.NewPlayer(name);
+	}
+
 	public string Show()
 	{
 		return Session.Show();

@@ -8,9 +8,7 @@ public class TownTests
 	{
 		Run run = new Run(seed: seed).Wait(5);
 		AchievementManager.Init();
-		Stats.ClearSaveGame();
-		foreach (string name in new[] { "Ann", "Bo", "Cy", "Di", "Ed" })
-			Stats.NewPlayer(name);
+		Run.NewParty();
 		Stats.Money = 200;
 		Stats.Ammo = 100;
 		Stats.Food = 100;
