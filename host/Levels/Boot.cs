@@ -58,7 +58,14 @@ public static partial class Levels
 		GameManager manager = Make.Add<GameManager>("GameManager", core);
 		DebugMenu(debugMenu, manager);
 		GameObject transition = Make.Prefab("Transition");
-		transition.AddComponent<Transition>().cover = Make.Obj("Cover", transition);
+		Transition wipe = transition.AddComponent<Transition>();
+		wipe.cover = Make.Obj("Cover", transition);
+		wipe.reveal = Make.Obj("Reveal", transition);
+		BlockTransition blocks = wipe.reveal.AddComponent<BlockTransition>();
+		blocks.totalTime = 0.5f;
+		blocks.bar = Make.Prefab("Bar");
+		blocks.bar.AddComponent<SimpleSprite>();
+		wipe.reveal.active = false;
 		manager.transitionPrefab = transition;
 		GameObject timePopup = Make.Prefab("TimePopup");
 		TimePopup time = timePopup.AddComponent<TimePopup>();
