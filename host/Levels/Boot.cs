@@ -14,7 +14,12 @@ public static partial class Levels
 	public static void NeedCore()
 	{
 		if (CoreStuff.Instance == null)
+		{
 			Boot(true);
+			// awake now, as a core carried over from an earlier scene would be, before the level's objects need it
+			EngineHost.EndBuild();
+			EngineHost.BeginBuild();
+		}
 	}
 
 	class SavedGame : MonoBehaviour

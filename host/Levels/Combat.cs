@@ -8,12 +8,12 @@ public static partial class Levels
 {
 	static partial void Combat()
 	{
+		Make.Camera();
 		if (CoreStuff.Instance == null)
 		{
 			NeedCore();
 			Make.Obj("ResumeSavedFight").AddComponent<ResumeSavedFight>();
 		}
-		Make.Camera();
 
 		FinishCombatScreen finish = Make.Add<FinishCombatScreen>("FinishCombatScreen");
 		GameObject f = finish.gameObject;

@@ -1,4 +1,4 @@
-// The Title scene: the panel manager "TitlePanelManager" with the title panel and its buttons, the new-game popup and the store popup.
+// The Title scene (after the persistent core, when Restart or a level start left none): the panel manager "TitlePanelManager" with the title panel and its buttons, the new-game popup and the store popup.
 using System.Linq;
 using UnityEngine;
 
@@ -7,6 +7,7 @@ public static partial class Levels
 	static void Title()
 	{
 		Make.Camera();
+		NeedCore();
 		BetterPanelManager manager = Make.Add<BetterPanelManager>("TitlePanelManager");
 		GameObject root = manager.gameObject;
 

@@ -1,11 +1,11 @@
 // Stand-in for EZ GUI (Above and Beyond Software): the controls - AutoSpriteControlBase (their common base), UIButton, UIRadioBtn,
 // UIStateToggleBtn, UISlider, UITextField, UIProgressBar.
 // Press() is the host's entry for a tap: on an active control whose controlIsEnabled is true it changes the control's own state,
-// then calls methodToInvoke by name (parameterless, any visibility) on scriptWithMethodToInvoke, as EZ GUI does.
+// then calls methodToInvoke by name (parameterless, any visibility) on scriptWithMethodToInvoke, as EZ GUI does;
+// an exception it throws is logged and the game goes on, as in Unity.
 // For a UITextField a press is the commit (Enter), when EZ GUI calls its method; for a UISlider, a change made by the player.
 using System;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 
 public class AutoSpriteControlBase : SpriteRoot
@@ -50,7 +50,7 @@ public class AutoSpriteControlBase : SpriteRoot
 		}
 		catch (TargetInvocationException e)
 		{
-			ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+			EngineHost.LogException(e.InnerException);
 		}
 	}
 

@@ -14,4 +14,15 @@ public class BootTests
 			Assert.Contains("Continue: Continue [button] [off]", screen);
 		}
 	}
+
+	// pressing Play on the Title scene: the persistent core is built before the title's panels read it
+	[Fact]
+	public void TitleStartedDirectlyBuildsTheCoreFirst()
+	{
+		using (Run run = new Run("Title"))
+		{
+			run.Wait(100).Click("Endless");
+			Assert.Contains("LoadoutPanel/Modifier0: Deep Sleeper: Off", run.Show());
+		}
+	}
 }

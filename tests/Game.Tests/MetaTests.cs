@@ -45,12 +45,18 @@ public class MetaTests
 			AchievementManager.UpdateAchievementProgress(AchievementManager.EAchievementNames.ACH_FatCat, 1);
 			SkullInfo.Instance.List[3].bEarned = true;
 			SkullInfo.Instance.Save();
+			Stats.NewPlayer("Ann");
+			Stats.MyGrave = "Here lies&n&Ann";
+			Stats.MyGraveDistance = 30;
+			Stats.SaveGrave();
 			Assert.True(Stats.HasSavegame());
-			run.Click("Options").Click("Twitter").Click("ResetAllData");
+			run.Click("Options").Click("Twitter").Click("ResetAllData").Wait(100);
 			Assert.False(Stats.HasSavegame());
+			Assert.Equal(new object[] { null, 0, "" }, new object[] { Stats.players, Stats.MyGraveDistance, Stats.MyGrave });
 			Assert.Equal(0, AchievementManager.GetAchievementProgress(AchievementManager.EAchievementNames.ACH_FatCat));
 			Assert.Equal(0, SkullInfo.Instance.GetSkullCount());
-			Assert.Contains("Options/TwitterText: Enabled", run.Show());
+			Assert.Contains("Continue: Continue [button] [off]", run.Show());
+			Assert.Contains("Options/TwitterText: Enabled", run.Click("Options").Show());
 		}
 		using (Run run = Title(dir))
 		{

@@ -56,10 +56,14 @@ public class MiscTests
 	{
 		using (Run run = new Run(debug: true))
 		{
-			run.Wait(100).Click("Debug").Click("Restart").Wait(60);
+			GameObject core = GameObject.Find("Core");
+			run.Wait(100).Click("Debug").Click("Restart").Wait(65);
 			Assert.Equal("Title", Application.loadedLevelName);
-			Assert.Null(GameObject.Find("Core"));
-			Assert.Contains("NewGame: New Game [button]", run.Show());
+			Assert.True(core == null && GameObject.Find("Core") != null);
+			Assert.Contains("Options/ResetAllData: Reset All Data [button]", run.Click("Options").Show());
+			Assert.Contains("DebugMenu/Close: Close [button]", run.Click("Done").Click("Debug").Show());
+			run.Click("Close").Click("NewGame").Do("type Name1 Ann", "type Name2 Bo", "type Name3 Cy", "type Name4 Di", "type Name5 Ed").Click("Easy").Click("SkipTutorial").Wait(40);
+			Assert.Contains("ResourceManager/Hours: 18", run.Show());
 		}
 	}
 
@@ -69,7 +73,7 @@ public class MiscTests
 	{
 		using (Run run = new Run(debug: true))
 		{
-			run.Wait(100).Click("Debug").Do("type StatField 321").Click("SetFood");
+			run.Wait(100).Click("Debug").Do("type StatField abc").Click("SetFood").Do("type StatField 321").Click("SetFood");
 			Assert.Equal(321, Stats.Food);
 			run.Click("LoadCredits").Wait(20);
 			Assert.Equal("Credits", Application.loadedLevelName);

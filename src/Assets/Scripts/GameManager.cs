@@ -541,16 +541,12 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	public static void ResetAllData(){
+		Stats.ClearSaveGame();
+		Stats.MyGrave = Stats.MyCarup = Stats.EndlessGrave = string.Empty;
+		Stats.MyGraveDistance = Stats.EndlessGraveDistance = 0;
 		PreviewLabs.PlayerPrefs.DeleteAll();
-		foreach(Skull skull in SkullInfo.Instance.List)
-			skull.bEarned = false;
-		foreach(SkullInfo.ActiveSkull skull in SkullInfo.Instance.ActiveSkulls)
-			skull.progress = 0;
-		Stats.LoadSettings();
-		Stats.LoadHighScores();
-		Stats.LoadVolume();
-		AchievementManager.Init();
-		AudioManager.Instance.OpenVolumeControls();
+		PreviewLabs.PlayerPrefs.Flush();
+		Transition("Restart");
 	}
 	
 	public static void OpenHighScores(BetterPanelManager bpm, string currentPanel){
