@@ -29,8 +29,14 @@ public class NamePanel : MonoBehaviour
 		Stats.SetDifficultyHarder();
 	}
 	
+	// an endless run never plays the story tutorial (as TitlePanel.LoadGame restarts one found in it): on to its supplies
 	public void Tutorial()
 	{
+		if(Stats.Endless)
+		{
+			SkipTutorial();
+			return;
+		}
 		NameParty();
 		Stats.TutorialState = Stats.eTutorialState.TUT_RestStart;
 		Stats.LaunchCombat(Stats.CombatTemplate.TutorialDefendTemplate());

@@ -59,6 +59,8 @@ public class PartyMember
 	{
 		health = 0;
 		condition = eCondition.Dead;
+		if (Stats.Endless)
+			Stats.SetEndlessDeath(System.Array.IndexOf(Stats.players, this));
 	}
 	
 	public void Infect(bool bInfected)

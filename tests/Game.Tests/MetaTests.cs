@@ -173,6 +173,8 @@ public class MetaTests
 			Assert.True(EndlessModifiers.Instance.CheckModifierOn("Deep Sleeper"));
 			Assert.False(Stats.Baby);
 			Assert.Contains("NamePanel/Title: Name your party", run.Show());
+			run.Do("type Name1 Ann", "type Name2 Bo", "type Name3 Cy", "type Name4 Di", "type Name5 Ed").Click("Tutorial").Wait(40);	// endless never enters the tutorial
+			Assert.Equal(new object[] { "Inventory", Stats.eTutorialState.TUT_Done, "" }, new object[] { UnityEngine.Application.loadedLevelName, Stats.TutorialState, Stats.CurrentCombat });
 			Stats.Endless = false;
 		}
 	}

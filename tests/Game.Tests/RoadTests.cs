@@ -217,6 +217,24 @@ public class RoadTests
 		}
 	}
 
+	// J10: a member who dies on an endless road keeps, in his own slot, the miles at which he died, and the endless score counts them
+	[Fact]
+	public void EndlessDeathCountsTheMilesAtWhichTheMemberDied()
+	{
+		using (Run run = Road(() => { Stats.Endless = true; Stats.Distance = 0; Stats.Food = 0; Stats.players[2].ChangeHealth(-100); }))
+		{
+			for (int i = 0; i < 60 && !run.Show().Contains("Cy has died."); i++)
+				run.Do("click Message").Wait(30);
+			int died = Stats.EndlessDeaths[2];
+			Assert.Equal(new[] { -1, -1, died, -1, -1 }, Stats.EndlessDeaths);
+			Assert.InRange(died, 1, Stats.Distance);
+			run.Click("Message").Wait(200);
+			int score = System.Math.Max(0, 4 * (int)(Stats.Distance * 0.1f) + (int)(died * 0.1f) - Stats.TimeTaken * 5);
+			Assert.Contains("PartyPanel/EndlessScore: Endless Score: " + score, Menu(run).Show());
+			Stats.Endless = false;
+		}
+	}
+
 	[Fact]
 	public void DeadLeaderEndsTheGameWithAnEpitaphAndAScore()
 	{

@@ -28,17 +28,19 @@ public class TutorialTests
 			run.Do("type Name1 Ann", "type Name2 Bo", "type Name3 Cy", "type Name4 Di", "type Name5 Ed");
 			run.Click("Easy").Click("Tutorial").Wait(20);
 
-			// the first fight: one zombie, two more, then six more with Clements shooting too; then back to the title
+			// the first fight: one zombie, two more, then six more that Clements shoots alone; then back to the title
 			List<int> steps = new List<int> { Stats.TutorialState };
 			for (int i = 0; i < 600 && Application.loadedLevelName == "Combat"; i++)
 			{
-				ShootNearest(run);
+				if (Stats.TutorialState < 7)
+					ShootNearest(run);
 				run.Wait(5);
 				if (steps.Last() != Stats.TutorialState)
 					steps.Add(Stats.TutorialState);
 			}
 			Assert.Equal(new[] { 2, 3, 4, 5, 7, 8 }, steps.ToArray());	// 3 and 5: the step is done, the next zombie not yet due
 			Assert.True(Stats.bTutorial);
+			Assert.Equal(0, Stats.Ammo);	// tutorial shots take no ammo, and none below zero
 			Assert.Equal("Title", Application.loadedLevelName);
 
 			// the ferry: walk to the far side with Clements

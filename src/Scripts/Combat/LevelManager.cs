@@ -151,7 +151,10 @@ public class LevelManager : MonoBehaviour
 				Place(defendPosition.playerPos.transform.position, PlayerObject.ControlMode.Control_Turret);
 				playerObject.EnemiesToKill = template.NumTotalZombies;
 				if(Stats.bTutorial)
+				{
 					tutorialDude.SetGoal(playerObject);
+					tutorialDude.MoveTarget -= GetLocalOffset();	// SetGoal reads the player's world position; Clements moves in the level's
+				}
 				break;
 			case CombatTypeOverride.Combat_Turret:
 				Place(turret.transform.position, PlayerObject.ControlMode.Control_Turret);

@@ -116,6 +116,7 @@ public class Player : PlayerObject
 			}else{
 				Stats.Ammo--;
 			}
+			Stats.Ammo = Mathf.Max(Stats.Ammo, 0);	// a tutorial shot, fired with none, takes none
 			LevelManager.Fired();
 		}
 		else
