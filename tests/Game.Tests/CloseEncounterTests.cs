@@ -173,31 +173,4 @@ public class CloseEncounterTests
 			Assert.Equal("", GameManager.convGoTo);
 		}
 	}
-
-	[Fact]
-	public void PutDownInTheTutorialEndsItAndRestoresTheParty()
-	{
-		using (Run run = Launch(Stats.CombatTemplate.PutDownTemplate(), setup: () =>
-		{
-			Stats.bTutorial = true;	// as the tutorial's travel fight leaves it: Bo renamed Clements and bitten
-			Stats.StoredTutorialPlayerName = "Bo";
-			Stats.players[1].playerName = "Clements";
-			Stats.players[1].infected = true;
-			Stats.players[2].ChangeHealth(-50);
-		}))
-		{
-			Assert.DoesNotContain("Ammo", run.Show());
-			run.Wait(330);
-			Assert.DoesNotContain("CantDoIt", run.Show());
-			Shoot(run, -200, 20, 120);
-			Assert.Contains("PutDown/KillText: Ann put down Clements.", run.Show());
-			run.Click("Done").Wait(20);
-			Assert.Equal("Road", Application.loadedLevelName);
-			Assert.False(Stats.bTutorial);
-			Assert.Equal("Bo", Stats.players[1].playerName);
-			Assert.False(Stats.players[1].infected);
-			Assert.Equal(eCondition.Healthy, Stats.players[1].condition);
-			Assert.Equal(100, Stats.players[2].health);
-		}
-	}
 }

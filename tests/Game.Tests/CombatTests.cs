@@ -209,14 +209,17 @@ public class CombatTests
 	{
 		using (Run run = Begin(Continue("DeerTemplate")))
 		{
+			// into the first deer's way until two have hit, then to the far side of the road from it until the time runs out
 			for (int i = 0; i < 1300 && !Over(); i += 5)
 			{
-				MonoBehaviour deer = All<ZombieDeer>().Where(d => d.transform.position.x > Me().transform.position.x).OrderBy(d => d.transform.position.x).FirstOrDefault();
-				Steer(run, deer == null ? Vector3.zero : Me().transform.position - deer.transform.position);
+				PlayerCar car = (PlayerCar)Me();
+				MonoBehaviour deer = All<ZombieDeer>().Where(d => d.transform.position.x > car.transform.position.x).OrderBy(d => d.transform.position.x).FirstOrDefault();
+				float y = deer == null ? car.transform.position.y : deer.transform.position.y;
+				Steer(run, new Vector3(0, Stats.CarHealth > 70 ? y - car.transform.position.y : y > (car.yTop + car.yBottom) / 2 ? -100 : 100, 0));
 				run.Wait(5);
 			}
-			Assert.Equal(0, (100 - Stats.CarHealth) % 15);
-			Assert.Contains(Stats.CarHealth > 0 ? "FinishCombatScreen/DefendWin/" : "FinishCombatScreen/DeerLose/", run.Show());
+			Assert.Equal(70, Stats.CarHealth);
+			Assert.Contains("FinishCombatScreen/DefendWin/", run.Show());
 		}
 	}
 

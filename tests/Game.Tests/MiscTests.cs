@@ -16,6 +16,7 @@ public class MiscTests
 		using (Run run = new Run("Credits"))
 		{
 			GameManager.bKilled = true;
+			Assert.DoesNotContain("Skip", run.Show());	// Skip comes with the special thanks
 			run.Wait(2400);
 			Credits credits = GameObject.Find("Credits").GetComponent<Credits>();
 			Assert.True(credits.killCount > 0);
@@ -82,14 +83,13 @@ public class MiscTests
 	}
 
 	[Fact]
-	public void CreditsSkipComesWithSpecialThanksFastForwardToggleAndMouseSteering()
+	public void CreditsFastForwardToggleAndMouseSteering()
 	{
 		using (Run run = new Run("Credits"))
 		{
 			Stats.MouseOnly = true;
 			run.Wait(2);
 			Credits credits = GameObject.Find("Credits").GetComponent<Credits>();
-			Assert.DoesNotContain("Skip", run.Show());
 			Assert.Equal(200f, credits.bg.speed);
 			run.Click("FastForward");
 			Assert.Equal(1f, credits.FF);

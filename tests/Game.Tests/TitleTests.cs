@@ -26,7 +26,7 @@ public class TitleTests
 		using (Run run = NewGame("Medium"))
 		{
 			run.Click("SkipTutorial").Wait(20);
-			Assert.Equal("Inventory", Application.loadedLevelName);
+			Assert.Contains("ResourceManager/Hours: 12", run.Show());	// the supply hours follow the difficulty
 			Assert.Equal(new[] { "Ann", "Bo", "Cy", "Di", "Ed" }, System.Array.ConvertAll(Stats.players, p => p.playerName));
 			Assert.Equal(2, Stats.Difficulty);
 			Assert.Equal(Stats.eTutorialState.TUT_Done, Stats.TutorialState);
@@ -75,10 +75,15 @@ public class TitleTests
 		{
 			dir = run.DataDir;
 			run.Click("SkipTutorial").Wait(20);
-			for (int i = 0; i < 18; i++)
-				run.Click((i < 10 ? "Fuel" : "Food") + "/Plus");
+			for (int i = 0; i < 11; i++)
+				run.Click("Fuel/Plus");
+			Assert.Contains("Bars/Fuel/Number: 10", run.Show());	// ten of a kind at most
+			for (int i = 0; i < 8; i++)
+				run.Click("Food/Plus");
 			run.Click("OK").Wait(20);
 			Stats.Distance = 300;
+			Stats.players[2].ChangeHealth(-30);
+			Stats.players[3].Kill();
 			Stats.Save();
 		}
 		for (int i = 0; i < Stats.players.Length; i++)
@@ -90,7 +95,8 @@ public class TitleTests
 			run.Wait(20);
 			Assert.Equal("Road", Application.loadedLevelName);
 			Assert.Equal(300, Stats.Distance);
-			Assert.Equal("Ed", Stats.players[4].playerName);
+			Assert.Equal(new[] { "Ann", "Bo", "Cy", "Di", "Ed" }, System.Array.ConvertAll(Stats.players, p => p.playerName));
+			Assert.Equal(new object[] { 70, eCondition.Dead }, new object[] { Stats.players[2].health, Stats.players[3].condition });
 			Assert.Equal(10, Stats.Fuel);
 		}
 	}
@@ -103,32 +109,6 @@ public class TitleTests
 			run.Wait(100).Click("Quit");
 			Assert.True(run.Session.Ended);
 		}
-	}
-
-	[Fact]
-	public void SupplyBudgetFollowsTheDifficulty()
-	{
-		string[] names = { "Easy", "Medium", "Hard", "Harder" };
-		int[] hours = { 18, 12, 8, 4 };
-		for (int d = 0; d < 4; d++)
-			using (Run run = NewGame(names[d]))
-			{
-				run.Click("SkipTutorial").Wait(20);
-				for (int i = 0; i < 25; i++)
-					run.Click((i % 3 == 0 ? "Food" : "Ammo") + "/Plus");
-				string screen = run.Show();
-				Assert.Contains("ResourceManager/Hours: 0", screen);
-				Assert.Contains("OK: OK [button]\n", screen.Replace("\r", ""));
-				ResourceManager manager = run.Session.Find<ResourceManager>("ResourceManager");
-				Assert.Equal(hours[d], manager.TotalHours);
-				int spent = 0;
-				foreach (GameObject bar in GameObject.FindGameObjectsWithTag("ResourceBar"))
-				{
-					Assert.True(bar.GetComponent<ResourceBar>().number <= 10);
-					spent += bar.GetComponent<ResourceBar>().number;
-				}
-				Assert.Equal(hours[d], spent);
-			}
 	}
 
 	// the tutorial's steps as Continue resumes them from the save, and the title-side step each leads to

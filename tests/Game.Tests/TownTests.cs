@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -192,13 +194,14 @@ public class TownTests
 			Assert.False(Stats.NoTrade);
 			Assert.Contains("TradePanel/No: Done [button]", run.Show());
 			run.Click("No").Click("Talk");
-			string talk = run.Session.Find<SpriteText>("TalkPanel/Talk").Text;
-			Assert.True(run.Session.Find<TalkPanel>("TalkPanel").lore.Contains(talk) || talk == "You encounter no one.");
+			Assert.Contains(run.Session.Find<SpriteText>("TalkPanel/Talk").Text, run.Session.Find<TalkPanel>("TalkPanel").lore);	// someone met, telling lore
 			run.Click("Back").Click("SuppliesTab");
 			string screen = run.Show();
 			Assert.Contains("SuppliesPanel/Time: Time: 12 p.m.", screen);
 			Assert.Contains("SuppliesPanel/ZombieActivity: Zombie Activity: Low", screen);
-			Assert.EndsWith(Color.white + "200", run.Session.Find<SpriteText>("SuppliesPanel/Numbers").Text);
+			string[] lines = run.Session.Find<SpriteText>("SuppliesPanel/Numbers").Text.Split('\n');
+			Assert.Equal(new[] { "2", "0", "100", "0", "52", "0", "0", "0", "200" }, lines.Select(l => Regex.Match(l, @"\d+$").Value));
+			Assert.Equal(2, lines.Select(l => Regex.Replace(l, @"\d+$", "")).Distinct().Count());	// one colour for what has run out, another for the rest
 		}
 	}
 

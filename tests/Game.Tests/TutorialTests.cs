@@ -68,12 +68,16 @@ public class TutorialTests
 			for (int i = 0; i < 18; i++)
 				run.Click((i < 10 ? "Fuel" : "Food") + "/Plus");
 			run.Click("OK").Wait(100).Click("Continue").Click("TutorialPanel4/Next").Wait(350);
+			string screen = run.Show();
+			Assert.DoesNotContain("Ammo", screen);
+			Assert.DoesNotContain("CantDoIt", screen);
 			run.Do("mouse 200 300 down", "mouse 700 280 move", "mouse 700 280 up").Wait(120);
 			Assert.Contains("PutDown/KillText: Ann put down Clements.", run.Show());
 			run.Click("Done").Wait(30);
 			Assert.Equal("Road", Application.loadedLevelName);
 			Assert.False(Stats.bTutorial);
 			Assert.Equal("Bo", Stats.players[1].playerName);
+			Assert.True(Stats.players.Skip(1).All(p => p.health == 100 && p.condition == eCondition.Healthy && !p.infected));	// the party restored
 			Assert.Equal(10, Stats.Fuel);
 		}
 	}
