@@ -26,6 +26,7 @@ public class TitleTests
 		using (Run run = NewGame("Medium"))
 		{
 			run.Click("SkipTutorial").Wait(20);
+			Assert.Equal("Inventory", Application.loadedLevelName);
 			Assert.Contains("ResourceManager/Hours: 12", run.Show());	// the supply hours follow the difficulty
 			Assert.Equal(new[] { "Ann", "Bo", "Cy", "Di", "Ed" }, System.Array.ConvertAll(Stats.players, p => p.playerName));
 			Assert.Equal(2, Stats.Difficulty);
