@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -195,6 +196,22 @@ public class RoadTests
 		}
 	}
 
+	// a GoTo goes on with the commands after it; a player command the game doesn't know ends the choice rather than hanging it
+	[Fact]
+	public void PointOfInterestChoiceGoesOnAfterGoToAndEndsAtAnUnknownCommand()
+	{
+		using (Run run = Road(() => { for (int i = 0; i < Stats.POIs.Length; i++) Stats.POIs[i] = i != 25; Stats.Ammo = 0; Stats.Money = 0; }))
+		{
+			POIinfo.Instance.POIList.Find(p => p.ID == "26a").choiceEvent[0] = "GoTo_26b_Resource_Ammo_5_Resource_Money_23";
+			POIinfo.Instance.POIList.Find(p => p.ID == "26b").choiceEvent[0] = "Player_All_Dysentery_GoTo_26e";
+			GameManager.Transition("PointOfInterest");
+			run.Wait(20).Click("Loot his pockets").Wait(2);
+			Assert.Equal(new[] { 5, 23 }, new[] { Stats.Ammo, Stats.Money });
+			Assert.Contains("You find 5 bullets and 23 dollars in his pockets.", run.Show());
+			Assert.True(Task.Run(() => run.Session.Click("Harvest some meat")).Wait(5000), "the choice never ends");
+		}
+	}
+
 	[Fact]
 	public void OwnGraveGivesBackItsCarPartAndRandomGravesAreMarked()
 	{
@@ -382,6 +399,22 @@ public class RoadTests
 			Stats.CarHealth = 2;
 			Assert.Contains("The station wagon has broke down. Repair it with scrap.", Stats.IncrementCarHealth());
 			Assert.Empty(Stats.IncrementCarHealth());
+		}
+	}
+
+	// with one companion left and him passed over, the pick falls to the leader; a new game's empty car slots are logged; the map's
+	// progress to the first landmark at the road's start
+	[Fact]
+	public void LastCompanionPassedOverEmptySlotsLoggedAndProgressAtTheStart()
+	{
+		using (Run run = Road(() => { for (int i = 2; i < 5; i++) Stats.players[i].Kill(); }))
+		{
+			Task<PartyMember> pick = Task.Run(() => Stats.RandomPartyMember(ref Stats.players[1]));
+			Assert.True(pick.Wait(5000), "the pick never ends");
+			Assert.Same(Stats.players[0], pick.Result);
+			Assert.Null(Stats.FrontCarPart);
+			Stats.LogCarStatus("Car", "Start");
+			Assert.Equal(new object[] { 0, 0f }, new object[] { Stats.Distance, GPS.Instance.PercentToLandmark() });
 		}
 	}
 

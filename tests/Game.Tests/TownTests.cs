@@ -135,6 +135,21 @@ public class TownTests
 			Stats.CarHealth = 50;
 			run.Click("Repair");
 			Assert.Equal(80, Stats.CarHealth);
+			Stats.CarHealth = 90;
+			run.Click("Repair");
+			Assert.Equal(new[] { 100, 200 - 3 * Market.valueRepairs }, new[] { Stats.CarHealth, Stats.Money });
+			Assert.Contains("RepairAutoShopPanel/Repair: Repair [button] [off]", run.Show());	// nothing left to repair
+		}
+	}
+
+	// a town outside the cities, on the forest's stretch of the road (the Colorado River, 3600), shows the forest
+	[Fact]
+	public void TownOnTheForestRoadShowsTheForest()
+	{
+		using (Run run = Town(3600))
+		{
+			TownPanel town = run.Session.Find<TownPanel>("TownPanel");
+			Assert.Equal(new[] { false, true }, new[] { town.city.active, town.forest.active });
 		}
 	}
 

@@ -93,6 +93,7 @@ public class BuyPanel : MonoBehaviour
 		}
 		else
 		{
+			objAmmo.SetActiveRecursively(true);
 			btnAmmo.controlIsEnabled = true;
 			btnAmmo.GetComponentInChildren<SpriteText>().Color = Color.white;
 			txtAmmo.Text = "$" + Market.valueAmmo;
@@ -107,6 +108,7 @@ public class BuyPanel : MonoBehaviour
 		}
 		else
 		{
+			objFood.SetActiveRecursively(true);
 			btnFood.controlIsEnabled = true;
 			btnFood.GetComponentInChildren<SpriteText>().Color = Color.white;
 			txtFood.Text = "$" + Market.valueFood;
@@ -121,6 +123,7 @@ public class BuyPanel : MonoBehaviour
 		}
 		else
 		{
+			objFuel.SetActiveRecursively(true);
 			btnFuel.controlIsEnabled = true;
 			btnFuel.GetComponentInChildren<SpriteText>().Color = Color.white;
 			txtFuel.Text = "$" + Market.valueFuel;
@@ -135,6 +138,7 @@ public class BuyPanel : MonoBehaviour
 		}
 		else
 		{
+			objMedkit.SetActiveRecursively(true);
 			btnMedkit.controlIsEnabled = true;
 			btnMedkit.GetComponentInChildren<SpriteText>().Color = Color.white;
 			txtMedkit.Text = "$" + Market.valueMedkit;
@@ -150,6 +154,7 @@ public class BuyPanel : MonoBehaviour
 		}
 		else
 		{
+			objScrap.SetActiveRecursively(true);
 			btnScrap.controlIsEnabled = true;
 			btnScrap.GetComponentInChildren<SpriteText>().Color = Color.white;
 			txtScrap.Text = "$" + Market.valueScrap;

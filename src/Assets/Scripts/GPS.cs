@@ -778,7 +778,7 @@ public class GPS : MonoBehaviour
 	public float PercentToLandmark()
 	{
 		float distance;
-		if (LandmarkCount() == 1) 
+		if (LandmarkCount() <= 1) 
 		{
 			distance = Landmarks[1].Location - 0;
 		}

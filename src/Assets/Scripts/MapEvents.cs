@@ -419,15 +419,15 @@ public class MapEvents : MonoBehaviour {
 
         evt.message = evt.mapEvent.Text;
 
-        if(Stats.FrontCarPart != null && Stats.Weather == eWeather.Fog && Stats.FrontCarPart.name == "Fog Lights") {
+        if(Stats.FrontCarPart != null && evt.mapEvent.WeatherCondition == eWeather.Fog && Stats.FrontCarPart.name == "Fog Lights") {
 			evt.message = "A heavy fog rolls in but your fog lights make the path clear.";
-		} if(Stats.BottomCarPart != null && Stats.Weather == eWeather.Blizzard && Stats.BottomCarPart.name == "Snow Tires") {
+		} if(Stats.BottomCarPart != null && evt.mapEvent.WeatherCondition == eWeather.Blizzard && Stats.BottomCarPart.name == "Snow Tires") {
 			evt.message = "You get caught in a blizzard. The cold will tax your health but your snow tires keep you moving at your pace.";
-		} if(Stats.BottomCarPart != null && Stats.Weather == eWeather.Rain && Stats.BottomCarPart.name == "Rain Tires") {
+		} if(Stats.BottomCarPart != null && evt.mapEvent.WeatherCondition == eWeather.Rain && Stats.BottomCarPart.name == "Rain Tires") {
 			evt.message = "It starts raining heavily but your rain tires take care of that problem.";
-		} if(Stats.BottomCarPart != null && Stats.Weather == eWeather.Sand && Stats.BottomCarPart.name == "Offroad Tires") {
+		} if(Stats.BottomCarPart != null && evt.mapEvent.WeatherCondition == eWeather.Sand && Stats.BottomCarPart.name == "Offroad Tires") {
 			evt.message = "A sandstorm kicks up but your offroad tires mean it's not a problem.";
-		} if(Stats.TopCarPart != null && Stats.Weather == eWeather.Heat && Stats.TopCarPart.name == "Tinted Windows") {
+		} if(Stats.TopCarPart != null && evt.mapEvent.WeatherCondition == eWeather.Heat && Stats.TopCarPart.name == "Tinted Windows") {
 			evt.message = "Your tinted windows keep you protected from the heat wave.";
 		}
 

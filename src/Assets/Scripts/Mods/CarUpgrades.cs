@@ -61,7 +61,7 @@ public class CarUpgrades : MonoBehaviour
     
     public CarUp GetRandomPart()
     {
-        switch(Random.Range(0,6))
+        switch(Random.Range(0,5))
         {
             case 0:
                 return frontParts[Random.Range(0, frontParts.Count)];

@@ -107,6 +107,7 @@ public class PointOfInterest : MonoBehaviour{
 				}
 				temp.GetComponentInChildren<ResizeButton>().scrolllistToAddToAfterReszise = scrollList;
 			}
+			else { --scrollListSize; }
 		}
 	}
 	
@@ -274,7 +275,7 @@ public class PointOfInterest : MonoBehaviour{
 	public void Choice( int i )
 	{
 		string tempStr = currentPOI.choiceEvent[i];
-		strItems.Clear();
+		List<string> strItems = new List<string>();	// its own: a GoTo's PopulateScrollList clears the field
 		int indexOf;
 		while(tempStr.Contains("_"))
 		{
@@ -360,12 +361,14 @@ public class PointOfInterest : MonoBehaviour{
 				{
 					if(strItems[2] == "Health") { foreach(PartyMember ptmem in Stats.players) { ptmem.ChangeHealth(int.Parse(strItems[3])); }		strItems.RemoveRange(0, 4); }
 					else if (strItems[2] == "Kill") { foreach(PartyMember ptmem in Stats.players) { ptmem.Kill(); }		strItems.RemoveRange(0, 3); }
+					else { Debug.LogError("Error: " + strItems[2]); break; }
 				}
 				else
 				{
 					if(strItems[2] == "Health") { player.ChangeHealth(int.Parse(strItems[3]));		strItems.RemoveRange(0, 4); }
 					else if (strItems[2] == "Kill") { player.Kill();		strItems.RemoveRange(0, 3); }
 					else if (strItems[2] == "Dysentery") { player.condition = eCondition.Sick; player.sickness = "dysentery"; player.sicknessTerm = 6;		strItems.RemoveRange(0, 3); }
+					else { Debug.LogError("Error: " + strItems[2]); break; }
 				}
 			}
 			else if (strItems[0] == "Car")

@@ -167,6 +167,7 @@ public class TownPanel : MonoBehaviour {
 				forest.active = storedDisplay[1] = false;
 			else
 			{
+				forest.active =	storedDisplay[1] = true;
 				pole.active = 	storedDisplay[2] = 	Rand(0.3f);
 			}
 			

@@ -32,7 +32,7 @@ public class RepairAutoShopPanel : MonoBehaviour {
 	
 	public void UpdateDisplay() {
 		yourMoney.Text = "Your Money: $" + Stats.Money;
-		if ( Market.valueRepairs > Stats.Money && Stats.CarHealth < 100 ) {
+		if ( Market.valueRepairs > Stats.Money || Stats.CarHealth >= 100 ) {
 			repairButton.controlIsEnabled = false;
 			repairButton.GetComponentInChildren<SpriteText>().Color = new Color( 145.0f / 255.0f, 145.0f / 255.0f, 145.0f / 255.0f );
 		}
