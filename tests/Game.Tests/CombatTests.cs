@@ -174,6 +174,9 @@ public class CombatTests
 			Fight(run, t => t is ZombieDog && !((ZombieDog)t).bIsDead, 600);
 			Assert.True(dog.bIsDead);
 			Assert.True(60 - Stats.Ammo >= 3);
+			// the kills count once each, the dog's three hits too
+			int goal = Achievements.Instance.GetAchievementGoal(AchievementManager.EAchievementNames.ACH_Zombicide);
+			Assert.Equal(Me().EnemiesKilled, (int)Math.Round(AchievementManager.GetAchievementProgress(AchievementManager.EAchievementNames.ACH_Zombicide) * goal));
 		}
 	}
 
@@ -239,6 +242,20 @@ public class CombatTests
 			run.Wait(3000);
 			Assert.Equal(0, Stats.CarHealth);
 			Assert.Contains("FinishCombatScreen/ChaseLose/Text: You get overrun by the bandits.", run.Show());
+		}
+	}
+
+	[Fact]
+	public void BanditsRobbingTheLastOfAResourceListIt()
+	{
+		using (Run run = Begin(Continue("ChaseTemplate", () => { Stats.Food = Stats.Scrap = Stats.Money = Stats.Medkit = Stats.Ammo = Stats.Tire = Stats.Battery = Stats.Muffler = 1; Stats.Fuel = 1; })))
+		{
+			LevelManager.GameOver(false);
+			run.Wait(1);
+			eResource[] kinds = { eResource.Fuel, eResource.Scrap, eResource.Food, eResource.Medkit, eResource.Ammo, eResource.Money, eResource.Tire, eResource.Battery, eResource.Muffler };
+			Assert.Equal(3, kinds.Count(k => Stats.GetResource(k) == 0));
+			string[] lines = run.Session.Find<SpriteText>("ChaseLose/Text").Text.Split('\n');
+			Assert.Equal(new[] { "1", "1", "1" }, lines.Skip(1).Select(l => l.Split(' ')[0]));
 		}
 	}
 

@@ -39,6 +39,7 @@ public class EnemyProjectile : MovingCollidableObject
 				AudioManager.Instance.PlaySoundEffect(failSound);
 			}
 			Destroy(gameObject);
+			canDestroy = true;
 		}
 		
 		if (other.GetComponent<PlayerCar>())
@@ -46,6 +47,7 @@ public class EnemyProjectile : MovingCollidableObject
 			other.GetComponent<PlayerCar>().HitCar();				
 			AudioManager.Instance.PlaySoundEffect(hitSound);
 			Destroy(gameObject);
+			canDestroy = true;
 		}
 		
 		if(other.GetComponent<Sandbag>())
@@ -58,6 +60,7 @@ public class EnemyProjectile : MovingCollidableObject
 			{
 				AudioManager.Instance.PlaySoundEffect(failSound);
 				Destroy(gameObject);
+				canDestroy = true;
 			}
 		}
 		

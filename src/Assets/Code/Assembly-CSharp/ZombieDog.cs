@@ -61,11 +61,10 @@ public class ZombieDog : MovingCollidableObject
 			gameObject.GetComponent<BoxCollider>().isTrigger = false;
 			player.EnemyKilled();
 			LevelManager.RemoveCollidableObject(this);
+			Achievements.Instance.IncrementAchievement(AchievementManager.EAchievementNames.ACH_Zombicide);
+			Achievements.Instance.IncrementAchievement(AchievementManager.EAchievementNames.ACH_SilverBullet);
+			SkullInfo.Instance.Increment(eSkull.Kill_Zombies);
 		}
-		
-		Achievements.Instance.IncrementAchievement(AchievementManager.EAchievementNames.ACH_Zombicide);
-		Achievements.Instance.IncrementAchievement(AchievementManager.EAchievementNames.ACH_SilverBullet);
-		SkullInfo.Instance.Increment(eSkull.Kill_Zombies);
 	}
 	
 	void Update()

@@ -110,15 +110,15 @@ public class FinishCombatScreen: MonoBehaviour
 	public void LoseScavenge(LevelManager.ScavengedItems inScavenged)
 	{
 		Scavenged = inScavenged;
+		if(Scavenged.scavengedFood >= max*2)
+		{
+			AchievementManager.UpdateAchievementProgress(AchievementManager.EAchievementNames.ACH_Overstocked,1);
+		}
 		Scavenged.scavengedFood = (int)Mathf.Min(max, Scavenged.scavengedFood/2); //half the items you found are lost and you're only able to keep an max of what you're allowed to carry
 		Scavenged.scavengedMoney = (int)((float)Scavenged.scavengedMoney/2); //half the items you found are lost
 		Scavenged.scavengedScrap = (int)((float)Scavenged.scavengedScrap/2); //half the items you found are lost
 		Scavenged.scavengedMedkits = Mathf.CeilToInt((float)Scavenged.scavengedMedkits/2f); //half the items you found are lost
 		scavengeLoseScreen.SetActiveRecursively(true);
-		if(Scavenged.scavengedFood >= max*2)
-		{
-			AchievementManager.UpdateAchievementProgress(AchievementManager.EAchievementNames.ACH_Overstocked,1);
-		}
 		scavengeLoseText.Text = "You were attacked by a zombie while scavenging and have been injured. You manage to carry back "+Scavenged.scavengedFood+" oz. of food.";
 		if(Scavenged.scavengedMoney > 0 && Scavenged.scavengedScrap > 0 && Scavenged.scavengedMedkits > 0)
 			scavengeLoseText.Text += "\n\nYou also managed to keep "+Scavenged.scavengedMoney + " dollars\n& "+Scavenged.scavengedScrap+" scrap & "+Scavenged.scavengedMedkits+" medkits.";
@@ -235,9 +235,6 @@ public class FinishCombatScreen: MonoBehaviour
 		amounts.Add(-Stats.GetResourceAmount(resources[1],1));
 		amounts.Add(-Stats.GetResourceAmount(resources[2],1));
 		
-		for(int i = 0; i < resources.Count;i++)
-			Stats.GiveResource(resources[i],amounts[i]);
-		
 		string uLostItems = "You get overrun by the bandits. They rob you of the following:";
 		for(int i = 0; i < resources.Count;i++)
 		{
@@ -246,6 +243,10 @@ public class FinishCombatScreen: MonoBehaviour
 				uLostItems += "\n"+Mathf.Min(Stats.GetResource(resources[i]),Mathf.Abs(amounts[i]))+" "+Stats.GetResourceString(resources[i],amounts[i]);
 			}
 		}
+		
+		for(int i = 0; i < resources.Count;i++)
+			Stats.GiveResource(resources[i],amounts[i]);
+		
 		chaseLoseText.Text = uLostItems;
 		Lose();
 	}

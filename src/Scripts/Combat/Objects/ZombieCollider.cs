@@ -4,7 +4,7 @@ public class ZombieCollider : MonoBehaviour
 {
 	public Zombie ZombieInst;
 	
-	void ObDestroy()
+	void OnDestroy()
 	{
 		ZombieInst = null;
 	}

@@ -9,7 +9,7 @@ public class ZombieDeer : MovingCollidableObject
 	
 	public AudioClip hitSound;
 	
-	void ObDestroy()
+	void OnDestroy()
 	{
 		player = null;
 		hitSound = null;

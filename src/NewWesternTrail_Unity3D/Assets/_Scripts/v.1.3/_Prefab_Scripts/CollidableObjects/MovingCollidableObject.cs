@@ -73,12 +73,18 @@ public class MovingCollidableObject : CollidableObject
 	virtual public void BaseHandleCollision( Collider other )
 	{
 		Vector3 Dir = transform.position - other.transform.position;
+		Dir.z = 0;
+		if( Dir == Vector3.zero )
+			Dir = Vector3.right;
 		Dir.Normalize();
+		
+		// a step of at least one unit, or a still object never leaves the overlap
+		float Step = Mathf.Max( Time.deltaTime * WalkSpeed, 1.0f );
 		
 		Vector3 DesiredAddon = new Vector3(0,0,0);
 		while( other.bounds.Intersects( GetComponent<Collider>().bounds ) )
 		{
-			Vector3 AdjustedWalkDistance = new Vector3( Dir.x * Time.deltaTime * WalkSpeed, Dir.y * Time.deltaTime * WalkSpeed, 0 );
+			Vector3 AdjustedWalkDistance = new Vector3( Dir.x * Step, Dir.y * Step, 0 );
 			Vector3 DesiredPosition = AdjustedWalkDistance + GetLocalPosition();
 			
 			SetLocalPosition( ComputeZDepthPosition( DesiredPosition ) );
