@@ -7,7 +7,7 @@ public class PlayerCar : PlayerObject
 	public int yTop = 120;
 	public int yBottom = -350;
 	
-	void ObDestroy()
+	void OnDestroy()
 	{
 		moveButton = null;
 	}

@@ -14,7 +14,7 @@ public class Projectile : MovingCollidableObject
 	
 	private bool hitBoxDelay;
 	
-	void ObDestroy()
+	void OnDestroy()
 	{
 		shootSound = null;
 		hitSound = null;
