@@ -58,7 +58,12 @@ public class Session
 					Out.WriteLine("no text field " + (words.Length > 1 ? words[1] : ""));
 				break;
 			case "key":
-				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true);
+				KeyCode key;
+				if (words.Length < 2 || !Enum.TryParse(words[1], true, out key))
+				{
+					Out.WriteLine("no key " + (words.Length > 1 ? words[1] : ""));
+					break;
+				}
 				if (words.Length > 2 && words[2] == "up")
 					Input.KeyUp(key);
 				else

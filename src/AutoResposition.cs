@@ -20,6 +20,10 @@ public class AutoResposition : MonoBehaviour
 			float minX = 0f;
 			float maxX = 0f;
 			Vector3[] vertices = base.GetComponent<SpriteText>().GetVertices();
+			if (vertices.Length > 0)
+			{
+				minX = maxX = vertices[0].x;
+			}
 			foreach (Vector3 vector in vertices)
 			{
 				if (vector.x < minX)

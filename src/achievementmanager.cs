@@ -268,13 +268,11 @@ public class AchievementManager
 
 	private void ResetAllAchievementsInternal()
 	{
-		if (Steamworks.bUsingSteam)
+		for (int i = 0; i < OfflineProgress.Length; i++)
 		{
-			for (int i = 0; i < OfflineProgress.Length; i++)
-			{
-				OfflineProgress[i] = 0.0;
-			}
+			OfflineProgress[i] = 0.0;
 		}
+		SerializeOfflineProgress(true);
 	}
 
 	private void ReportScoreInternal(long Score, ELeaderboardNames Leaderboard)
@@ -305,7 +303,10 @@ public class AchievementManager
 		string[] WebScores = www.text.Split(',');
 		int CurrentStoredScore = 0;
 		int PlayerPlace = 0;
-		int.TryParse(WebScores[0], out PlayerPlace);
+		if (!int.TryParse(WebScores[0], out PlayerPlace))
+		{
+			yield break;
+		}
 		if ((int)Leaderboard == 0)
 		{
 			HighScore.Instance.GeneralPlayerPlace = PlayerPlace;

@@ -92,12 +92,12 @@ public class AudioManager : AudioManagerInterface
 
 	public void PlayMusicImmediate(AudioClip track)
 	{
+		music.volume = musicVolume;
+		bFading = false;
 		if (music.clip != track)
 		{
-			music.volume = musicVolume;
 			music.clip = track;
 			music.Play();
-			bFading = false;
 		}
 	}
 
@@ -136,6 +136,7 @@ public class AudioManager : AudioManagerInterface
 			else
 			{
 				music.Stop();
+				music.clip = null;
 				music.volume = musicVolume;
 			}
 		}

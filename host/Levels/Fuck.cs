@@ -130,7 +130,9 @@ public static partial class Levels
 	{
 		T c = Make.Add<T>(name, parent);
 		c.transform.localPosition = localPosition;
-		BoxCollider box = c.GetComponent<BoxCollider>() ?? c.gameObject.AddComponent<BoxCollider>();
+		BoxCollider box = c.GetComponent<BoxCollider>();
+		if (box == null)
+			box = c.gameObject.AddComponent<BoxCollider>();
 		box.size = size;
 		box.isTrigger = true;
 		return c;

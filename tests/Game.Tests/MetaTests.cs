@@ -69,6 +69,21 @@ public class MetaTests
 	}
 
 	[Fact]
+	public void MusicStoppedByAFadePlaysAgainWhenAskedFor()
+	{
+		using (Run run = Title())
+		{
+			UnityEngine.AudioClip track = new UnityEngine.AudioClip();
+			AudioManager.Instance.PlayMusic(track);
+			AudioManager.Instance.StopMusic();
+			run.Wait(150);
+			Assert.False(AudioManager.Instance.music.isPlaying);
+			AudioManager.Instance.PlayMusic(track);
+			Assert.True(AudioManager.Instance.music.isPlaying);
+		}
+	}
+
+	[Fact]
 	public void JournalShowsThePageOfEachButton()
 	{
 		using (Run run = Title())
@@ -254,6 +269,24 @@ public class MetaTests
 			string screen = run.Click("Extras").Click("Skulls").Show();
 			Assert.Contains("Skulls/Earned: Skulls Earned: 1", screen);
 			Assert.Contains("Skulls/Description: Kill 25 crawlers", screen);
+		}
+	}
+
+	// a skull string saved when the list was shorter: the skulls it holds are read and the active ones still chosen
+	[Fact]
+	public void SkullsSavedFromAShorterListStillLoad()
+	{
+		string dir;
+		using (Run run = Title())
+		{
+			dir = run.DataDir;
+			PreviewLabs.PlayerPrefs.SetString("SkullString", "0,0,0,0,0,11");
+			PreviewLabs.PlayerPrefs.Flush();
+		}
+		using (Run run = Title(dir))
+		{
+			Assert.Equal(2, SkullInfo.Instance.GetSkullCount());
+			Assert.Equal(eSkull.Kill_Fat, SkullInfo.Instance.ActiveSkulls[2].type);
 		}
 	}
 

@@ -218,6 +218,9 @@ public class MiscTests
 			double before = AchievementManager.GetAchievementProgress(AchievementManager.EAchievementNames.ACH_TheLoner);
 			run.Do("key K");
 			Assert.True(AchievementManager.GetAchievementProgress(AchievementManager.EAchievementNames.ACH_TheLoner) > before);
+			run.Do("key J");
+			typeof(AchievementManager).GetField("_Inst", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);	// read back from the save
+			Assert.Equal(0, AchievementManager.GetAchievementProgress(AchievementManager.EAchievementNames.ACH_TheLoner));
 			PreviewLabs.PlayerPrefs.SetInt("Scratch", 1);
 			run.Do("key X");
 			Assert.False(PreviewLabs.PlayerPrefs.HasKey("Scratch"));

@@ -280,7 +280,7 @@ public class SkullInfo : MonoBehaviour
                 tempString = tempString.Substring(i + 1, tempString.Length - i - 1);
                 ++j;
             }
-            for (j = 0; j < List.Length; ++j)
+            for (j = 0; j < List.Length && tempString.Length > 0; ++j)
             {
                 if (tempString.Substring(0,1) == "1")
                 {

@@ -484,6 +484,7 @@ public class GameManager : MonoBehaviour {
 	public static void OpenDebug(){
 		if(Debug.isDebugBuild)
 		{
+			_Inst._debugDisplayShow = true;
 			DebugDisplay.SetActiveRecursively(true);
 		}
 	}

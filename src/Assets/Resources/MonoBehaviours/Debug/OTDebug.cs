@@ -142,22 +142,26 @@ public class OTDebug : MonoBehaviour {
 	
 	public void Incap()
 	{
+        if (bCar || targetPlayer == null) return;
         targetPlayer.condition = eCondition.PassedOut;
         targetPlayer.health = 0;
 	}
 	
 	public void Kill()
 	{
+        if (bCar || targetPlayer == null) return;
         targetPlayer.Kill();
 	}
 	
 	public void Infect()
 	{
+        if (bCar || targetPlayer == null) return;
         targetPlayer.Infect(true);
 	}
 	
 	public void UnInfect()
 	{
+        if (bCar || targetPlayer == null) return;
         targetPlayer.Infect(false);
 	}
 		

@@ -62,7 +62,10 @@ public class EndlessModifiers : MonoBehaviour {
 		Stats.SerializeString("Modifiers", ref s, false);
 		while(s.Contains(",")) {
 			int i = s.IndexOf(",");
-			FindModifier(s.Substring(0, i)).bOn = true;
+			Modifier mod = FindModifier(s.Substring(0, i));
+			if(mod != null) {
+				mod.bOn = true;
+			}
 			s = s.Substring(i + 1, s.Length - i - 1);
 		}
 		PreviewLabs.PlayerPrefs.Flush();
