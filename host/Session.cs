@@ -78,10 +78,22 @@ public class Session
 				}
 				break;
 			case "mouse":
-				Input.SetMouse(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), words.Length > 3 ? words[3] == "down" || (words[3] == "move" && Input.GetMouseButton(0)) : Input.GetMouseButton(0));
+				float x, y;
+				if (words.Length < 3 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x) || !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+				{
+					Out.WriteLine("no point " + string.Join(" ", words.Skip(1)));
+					break;
+				}
+				Input.SetMouse(x, y, words.Length > 3 ? words[3] == "down" || (words[3] == "move" && Input.GetMouseButton(0)) : Input.GetMouseButton(0));
 				break;
 			case "wait":
-				Wait(int.Parse(words[1]));
+				int frames;
+				if (words.Length < 2 || !int.TryParse(words[1], out frames))
+				{
+					Out.WriteLine("no number " + (words.Length > 1 ? words[1] : ""));
+					break;
+				}
+				Wait(frames);
 				return;
 			case "quit":
 				Ended = true;
