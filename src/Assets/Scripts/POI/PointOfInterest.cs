@@ -389,6 +389,7 @@ public class PointOfInterest : MonoBehaviour{
 					Stats.CarHealth += amount;
 					strItems.RemoveRange(0, 3);
 				}
+				else { Debug.LogError("Error: " + strItems[1]); break; }
 			}
 			else if (strItems[0] == "Store" )
 			{
