@@ -74,9 +74,9 @@ public class Player : PlayerObject
 		
 		if( other.GetComponent<TravelGoal>() )
 		{
-			if(Stats.TutorialState == 81)
+			if(Stats.TutorialState == Stats.eTutorialState.TUT_FerryIntro2)
 			{
-				Stats.TutorialState = 9;
+				Stats.TutorialState = Stats.eTutorialState.TUT_FerryStart;
 				Stats.Food = 60;
 				Stats.Fuel = 0.75f;
 				Stats.Pace = ePace.Normal;

@@ -89,13 +89,13 @@ public class PlayerObject : MovingCollidableObject
 			LevelManager.GameOver( true );
 		}
 		
-		if( Stats.TutorialState == 2 )
+		if( Stats.TutorialState == Stats.eTutorialState.TUT_RestStart )
 		{
-			Stats.TutorialState = 3;
-		}else if( Stats.TutorialState == 4 && EnemiesKilled == 3 ) {
-			Stats.TutorialState = 5;
-		}else if( Stats.TutorialState == 7 && EnemiesKilled == 9 ) {
-			Stats.TutorialState = 8;
+			Stats.TutorialState = Stats.eTutorialState.TUT_RestMiddle;
+		}else if( Stats.TutorialState == Stats.eTutorialState.TUT_RestEnd && EnemiesKilled == 3 ) {
+			Stats.TutorialState = Stats.eTutorialState.TUT_ScavengeIntro;
+		}else if( Stats.TutorialState == Stats.eTutorialState.TUT_ScavengeEnd && EnemiesKilled == 9 ) {
+			Stats.TutorialState = Stats.eTutorialState.TUT_FerryIntro;
 			Stats.Save();
 			Stats.SavePOI();
 			Stats.SaveTombstones();

@@ -99,7 +99,7 @@ public class TutorialDude : MovingCollidableObject
 		if (bInPosition)
 		{
 			//this is cool so when we shoot at the zombie, say adios!
-			if (lastShot + shootTiming < GameManager.GameTime && Stats.TutorialState == 7)
+			if (lastShot + shootTiming < GameManager.GameTime && Stats.TutorialState == Stats.eTutorialState.TUT_ScavengeEnd)
 			{
 				FireAtZombie();
 			}
