@@ -25,7 +25,7 @@ public class EnemyProjectile : MovingCollidableObject
 	
 	public override void OnTriggerEnter( Collider other )
 	{
-		bool canDestroy = false;
+		bool bHandled = false;
 		
 		if (other.GetComponent<Player>() == player)
 		{
@@ -39,7 +39,7 @@ public class EnemyProjectile : MovingCollidableObject
 				AudioManager.Instance.PlaySoundEffect(failSound);
 			}
 			Destroy(gameObject);
-			canDestroy = true;
+			bHandled = true;
 		}
 		
 		if (other.GetComponent<PlayerCar>())
@@ -47,29 +47,29 @@ public class EnemyProjectile : MovingCollidableObject
 			other.GetComponent<PlayerCar>().HitCar();				
 			AudioManager.Instance.PlaySoundEffect(hitSound);
 			Destroy(gameObject);
-			canDestroy = true;
+			bHandled = true;
 		}
 		
 		if(other.GetComponent<Sandbag>())
 		{
 			if(player.bAiming)
 			{
-				canDestroy = true;
+				bHandled = true;
 			}
 			else
 			{
 				AudioManager.Instance.PlaySoundEffect(failSound);
 				Destroy(gameObject);
-				canDestroy = true;
+				bHandled = true;
 			}
 		}
 		
 		if(other.GetComponent<Projectile>() || other.GetComponent<RoadBandit>() || other.GetComponent<UIButton>())
 		{
-			canDestroy = true;
+			bHandled = true;
 		}
 		
-		if(!canDestroy && !other.GetComponent<Bandit>())
+		if(!bHandled && !other.GetComponent<Bandit>())
 		{
 			AudioManager.Instance.PlaySoundEffect(failSound);
 			Destroy(gameObject);

@@ -123,12 +123,12 @@ public class ZombieDog : MovingCollidableObject
 			Vector3 FrameMovement = GetWalkDistanceForDelta();
 			if(bPouncing)
 				FrameMovement *= 2;
-			Vector3 nextPos = GetLocalPosition();
+			Vector3 curPos = GetLocalPosition();
 			
-			Vector3 newPos = new Vector3(nextPos.x + FrameMovement.x, nextPos.y + FrameMovement.y, 0);
+			Vector3 newPos = new Vector3(curPos.x + FrameMovement.x, curPos.y + FrameMovement.y, 0);
 			newPos = ComputeZDepthPosition(newPos);
-			LastFrameMovement = newPos - nextPos;
-			LastFrameMovementSqMagnitude = (newPos - nextPos).sqrMagnitude;
+			LastFrameMovement = newPos - curPos;
+			LastFrameMovementSqMagnitude = (newPos - curPos).sqrMagnitude;
 			if(!bPouncing)
 				SetLocalPosition(newPos);
 			else
