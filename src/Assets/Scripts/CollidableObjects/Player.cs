@@ -195,29 +195,29 @@ public class Player : PlayerObject
 		{
 			if( !Stats.MouseOnly )
 			{
-				float MoveHorz = Input.GetAxis( "Vertical" );
+				float MoveVert = Input.GetAxis( "Vertical" );
 				
-				if( MoveHorz != 0 || Input.GetAxis( "Horizontal" ) != 0 )
+				if( MoveVert != 0 || Input.GetAxis( "Horizontal" ) != 0 )
 				{
-					float drift = 0;
+					float driftY = 0;
 					if( Input.GetAxis( "Vertical" ) > 0 ){
-						drift = 1;
+						driftY = 1;
 					}
 					else if( Input.GetAxis( "Vertical" ) < 0 ){
-						drift = -1;
+						driftY = -1;
 					}
-					float drift1 = 0;
+					float driftX = 0;
 					if( Input.GetAxis( "Horizontal" ) > 0 ){
-						drift1 = 1;
+						driftX = 1;
 					}
 					else if( Input.GetAxis( "Horizontal" ) < 0 ){
-						drift1 = -1;
+						driftX = -1;
 					}
 					
-					drift1 *= 25000 * Time.deltaTime;
-					drift *= 25000 * Time.deltaTime;
+					driftX *= 25000 * Time.deltaTime;
+					driftY *= 25000 * Time.deltaTime;
 					
-					MoveTarget = transform.localPosition + new Vector3(drift1,drift,0);
+					MoveTarget = transform.localPosition + new Vector3(driftX,driftY,0);
 					
 					bDiscount = true;
 				}
@@ -269,9 +269,9 @@ public class Player : PlayerObject
 					}
 					else if( bDiscount == false && (controlMode == ControlMode.Control_Full) && Stats.MouseOnly )
 					{
-						Vector2 Vec2 = new Vector2();
-						TouchManager.GetTouchPos( 0, out Vec2 );
-						Vector3 RetPoint = Camera.main.ScreenToWorldPoint( new Vector3( Vec2.x, Vec2.y, 0 ) );
+						Vector2 TouchPos = new Vector2();
+						TouchManager.GetTouchPos( 0, out TouchPos );
+						Vector3 RetPoint = Camera.main.ScreenToWorldPoint( new Vector3( TouchPos.x, TouchPos.y, 0 ) );
 	
 						// Get it and scratch it
 						MoveTarget = RetPoint - LevelManager.GetLocalOffset();
@@ -332,10 +332,10 @@ public class Player : PlayerObject
 		{
 			base.UpdateFacing( Dir );
 		} else {
-			float x1 = 0.28125f;
-			float x2 = 0.675f;
-			float x4 = 0.90625f;
-			float x3 = 0.97f;
+			float angleMin = 0.28125f;
+			float angleCard = 0.675f;
+			float hAngle = 0.90625f;
+			float hCard = 0.97f;
 			
 			bool bFaceLeft = false;
 			
@@ -347,27 +347,27 @@ public class Player : PlayerObject
 				bFaceLeft = false;
 				if( Dir.y < 0.0f )
 				{
-					if( Dir.x > x3 )
+					if( Dir.x > hCard )
 					{
 						GetComponent<PackedSprite>().DoAnim( "Right" );
-					} else if( Dir.x > x4 ) {
+					} else if( Dir.x > hAngle ) {
 						GetComponent<PackedSprite>().DoAnim( "RightAngle" );
-					} else if( Dir.x > x2 ) {
+					} else if( Dir.x > angleCard ) {
 						GetComponent<PackedSprite>().DoAnim( "DownRight" );
-					} else if( Dir.x > x1 ) {
+					} else if( Dir.x > angleMin ) {
 						GetComponent<PackedSprite>().DoAnim( "DownRightAngle" );
 					} else {
 						GetComponent<PackedSprite>().DoAnim( "Down" );
 					}
 				} else {
-					if( Dir.x > x3 )
+					if( Dir.x > hCard )
 					{
 						GetComponent<PackedSprite>().DoAnim( "Right" );
-					} else if( Dir.x > x4 ) {
+					} else if( Dir.x > hAngle ) {
 						GetComponent<PackedSprite>().DoAnim( "UpRightAngle" );
-					} else if( Dir.x > x2 ) {
+					} else if( Dir.x > angleCard ) {
 						GetComponent<PackedSprite>().DoAnim( "UpRight" );
-					} else if( Dir.x > x1 ) {
+					} else if( Dir.x > angleMin ) {
 						GetComponent<PackedSprite>().DoAnim( "UpAngle" );
 					} else {
 						GetComponent<PackedSprite>().DoAnim( "Up" );
@@ -377,14 +377,14 @@ public class Player : PlayerObject
 				bFaceLeft = true;
 				if( Dir.y < 0.0f )
 				{
-					if( Dir.x < -x3 )
+					if( Dir.x < -hCard )
 					{
 						GetComponent<PackedSprite>().DoAnim( "Right" );
-					} else if( Dir.x < -x4 ) {
+					} else if( Dir.x < -hAngle ) {
 						GetComponent<PackedSprite>().DoAnim( "RightAngle" );
-					} else if( Dir.x < -x2 ) {
+					} else if( Dir.x < -angleCard ) {
 						GetComponent<PackedSprite>().DoAnim( "DownRight" );
-					} else if( Dir.x < -x1 ) {
+					} else if( Dir.x < -angleMin ) {
 						GetComponent<PackedSprite>().DoAnim( "DownRightAngle" );
 					} else {
 						GetComponent<PackedSprite>().DoAnim( "Down" );
@@ -393,14 +393,14 @@ public class Player : PlayerObject
 						bFaceLeft = false;
 					}
 				} else {
-					if( Dir.x < -x3 )
+					if( Dir.x < -hCard )
 					{
 						GetComponent<PackedSprite>().DoAnim( "Right" );
-					} else if( Dir.x < -x4 ) {
+					} else if( Dir.x < -hAngle ) {
 						GetComponent<PackedSprite>().DoAnim( "UpRightAngle" );
-					} else if( Dir.x < -x2 ) {
+					} else if( Dir.x < -angleCard ) {
 						GetComponent<PackedSprite>().DoAnim( "UpRight" );
-					} else if( Dir.x < -x1 ) {
+					} else if( Dir.x < -angleMin ) {
 						GetComponent<PackedSprite>().DoAnim( "UpAngle" );
 					} else {
 						GetComponent<PackedSprite>().DoAnim( "Up" );
