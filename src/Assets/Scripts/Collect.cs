@@ -126,7 +126,7 @@ public class Collect : MonoBehaviour
 	/// </summary>
 	public void CalcShootTime()
 	{
-		shootTiming = 4f / ((float)lives - 1);
+		shootTiming = 4f / (lives - 1);
 		
 	}
 	

@@ -114,10 +114,10 @@ public class FinishCombatScreen: MonoBehaviour
 		{
 			AchievementManager.UpdateAchievementProgress(AchievementManager.EAchievementNames.ACH_Overstocked,1);
 		}
-		Scavenged.scavengedFood = (int)Mathf.Min(max, Scavenged.scavengedFood/2); //half the items you found are lost and you're only able to keep an max of what you're allowed to carry
+		Scavenged.scavengedFood = Mathf.Min(max, Scavenged.scavengedFood/2); //half the items you found are lost and you're only able to keep an max of what you're allowed to carry
 		Scavenged.scavengedMoney = (int)((float)Scavenged.scavengedMoney/2); //half the items you found are lost
 		Scavenged.scavengedScrap = (int)((float)Scavenged.scavengedScrap/2); //half the items you found are lost
-		Scavenged.scavengedMedkits = Mathf.CeilToInt((float)Scavenged.scavengedMedkits/2f); //half the items you found are lost
+		Scavenged.scavengedMedkits = Mathf.CeilToInt(Scavenged.scavengedMedkits/2f); //half the items you found are lost
 		scavengeLoseScreen.SetActiveRecursively(true);
 		scavengeLoseText.Text = "You were attacked by a zombie while scavenging and have been injured. You manage to carry back "+Scavenged.scavengedFood+" oz. of food.";
 		if(Scavenged.scavengedMoney > 0 && Scavenged.scavengedScrap > 0 && Scavenged.scavengedMedkits > 0)

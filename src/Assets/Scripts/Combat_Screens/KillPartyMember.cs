@@ -85,7 +85,7 @@ public class KillPartyMember : CloseEncounter
 		bKilled = true;
 		if(!Stats.bTutorial && string.IsNullOrEmpty(GameManager.convGoTo))
 		{
-			if((int)GameManager.TargetPlayer.condition == (int)eCondition.Normal 
+			if(GameManager.TargetPlayer.condition == eCondition.Normal 
 			   && !GameManager.TargetPlayer.infected)
 				Achievements.Instance.IncrementAchievement(AchievementManager.EAchievementNames.ACH_TheLoner); //this killed a normal human while they were by themself
 			    
