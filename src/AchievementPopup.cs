@@ -32,8 +32,8 @@ public class AchievementPopup : MonoBehaviour
 
 	private void Awake()
 	{
-		Object.DontDestroyOnLoad(base.gameObject);
-		startPosition = base.transform.position;
+		DontDestroyOnLoad(gameObject);
+		startPosition = transform.position;
 		AudioManager.Instance.PlaySoundEffect(sound);
 	}
 
@@ -41,10 +41,10 @@ public class AchievementPopup : MonoBehaviour
 	{
 		achievementName.Text = chevy.achievementName;
 		Vector3 spritePosition = new Vector3(frame.transform.position.x, frame.transform.position.y, frame.transform.position.z + 1f);
-		GameObject sprites = (GameObject)Object.Instantiate(chevySprites, spritePosition, Quaternion.identity);
+		GameObject sprites = (GameObject)Instantiate(chevySprites, spritePosition, Quaternion.identity);
 		sprites.GetComponent<PackedSprite>().PlayAnim(0);
 		sprites.GetComponent<PackedSprite>().SetCurFrame(chevy.frame);
-		sprites.transform.parent = base.gameObject.transform;
+		sprites.transform.parent = gameObject.transform;
 		bInitialized = true;
 	}
 
@@ -54,23 +54,23 @@ public class AchievementPopup : MonoBehaviour
 		{
 			if (scrollOutTime > 0f)
 			{
-				base.transform.position -= (startPosition - endPosition) * Time.deltaTime * 2f;
+				transform.position -= (startPosition - endPosition) * Time.deltaTime * 2f;
 				scrollOutTime -= Time.deltaTime;
 			}
 			else if (displayTime > 0f)
 			{
-				base.transform.position = endPosition;
+				transform.position = endPosition;
 				displayTime -= Time.deltaTime;
 			}
 			else if (scrollInTime > 0f)
 			{
-				base.transform.position += (startPosition - endPosition) * Time.deltaTime * 2f;
+				transform.position += (startPosition - endPosition) * Time.deltaTime * 2f;
 				scrollInTime -= Time.deltaTime;
 			}
 			else
 			{
 				Achievements.Instance.TriggerNextPopup();
-				Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}

@@ -11,15 +11,15 @@ public class AutoResposition : MonoBehaviour
 			return;
 		}
 		float width = 0f;
-		if (base.GetComponent<SpriteRoot>() != null)
+		if (GetComponent<SpriteRoot>() != null)
 		{
-			width = base.GetComponent<SpriteRoot>().width * base.transform.localScale.x;
+			width = GetComponent<SpriteRoot>().width * transform.localScale.x;
 		}
-		else if (base.GetComponent<SpriteText>() != null)
+		else if (GetComponent<SpriteText>() != null)
 		{
 			float minX = 0f;
 			float maxX = 0f;
-			Vector3[] vertices = base.GetComponent<SpriteText>().GetVertices();
+			Vector3[] vertices = GetComponent<SpriteText>().GetVertices();
 			if (vertices.Length > 0)
 			{
 				minX = maxX = vertices[0].x;
@@ -41,22 +41,22 @@ public class AutoResposition : MonoBehaviour
 		{
 			Debug.Log("I can't reposition this because I am too dumb");
 		}
-		float posX = base.transform.position.x;
+		float posX = transform.position.x;
 		float screenWidth = GameManager.ScreenWorldSize.x;
 		if (onEdge)
 		{
 			if (posX >= 0f)
 			{
-				base.transform.position = new Vector3((posX + width / 2f) / 512f * (screenWidth / 2f) - width / 2f, base.transform.position.y, base.transform.position.z);
+				transform.position = new Vector3((posX + width / 2f) / 512f * (screenWidth / 2f) - width / 2f, transform.position.y, transform.position.z);
 			}
 			else
 			{
-				base.transform.position = new Vector3((posX - width / 2f) / 512f * (screenWidth / 2f) + width / 2f, base.transform.position.y, base.transform.position.z);
+				transform.position = new Vector3((posX - width / 2f) / 512f * (screenWidth / 2f) + width / 2f, transform.position.y, transform.position.z);
 			}
 		}
 		else
 		{
-			base.transform.position = new Vector3(posX * GameManager.WidthScale, base.transform.position.y, base.transform.position.z);
+			transform.position = new Vector3(posX * GameManager.WidthScale, transform.position.y, transform.position.z);
 		}
 	}
 }
