@@ -37,8 +37,7 @@ public class Achievements : MonoBehaviour
 
 	public int GetAchievementGoal(AchievementManager.EAchievementNames name)
 	{
-		Chevy[] list = List;
-		foreach (Chevy chevy in list)
+		foreach (Chevy chevy in List)
 		{
 			if (name == chevy.AchID)
 			{
@@ -58,7 +57,7 @@ public class Achievements : MonoBehaviour
 			return;
 		}
 		double progress = AchievementManager.GetAchievementProgress(achievement);
-		AchievementManager.UpdateAchievementProgress(achievement, progress + 1.0 / (double)goal);
+		AchievementManager.UpdateAchievementProgress(achievement, progress + 1.0 / goal);
 	}
 
 	public void QueuePopup(AchievementManager.EAchievementNames eName)
@@ -82,7 +81,7 @@ public class Achievements : MonoBehaviour
 	{
 		if (QueuedPopups != null && QueuedPopups.Count > 0)
 		{
-			CurrentAchievement = (AchievementManager.EAchievementNames)(int)QueuedPopups[0];
+			CurrentAchievement = (AchievementManager.EAchievementNames)QueuedPopups[0];
 			QueuedPopups.RemoveAt(0);
 			Popup(CurrentAchievement);
 		}
@@ -96,8 +95,7 @@ public class Achievements : MonoBehaviour
 	public void Popup(AchievementManager.EAchievementNames eName)
 	{
 		Chevy chevy = null;
-		Chevy[] list = List;
-		foreach (Chevy candidate in list)
+		foreach (Chevy candidate in List)
 		{
 			if (candidate.AchID == eName)
 			{
@@ -109,8 +107,8 @@ public class Achievements : MonoBehaviour
 		{
 			Debug.LogError("Something went terribly wrong with the acheivement popup!");
 		}
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(achievementPopup);
-		gameObject.GetComponent<AchievementPopup>().Init(chevy);
+		GameObject popup = (GameObject)Instantiate(achievementPopup);
+		popup.GetComponent<AchievementPopup>().Init(chevy);
 	}
 
 	public bool NoPopups()
