@@ -307,7 +307,7 @@ public class AchievementManager
 		{
 			yield break;
 		}
-		if ((int)Leaderboard == 0)
+		if (Leaderboard == ELeaderboardNames.LEAD_GeneralScore)
 		{
 			HighScore.Instance.GeneralPlayerPlace = PlayerPlace;
 		}
@@ -319,7 +319,7 @@ public class AchievementManager
 		{
 			int TempScore = 0;
 			int.TryParse(WebScores[CurrentScore + 1], out TempScore);
-			if ((int)Leaderboard == 0)
+			if (Leaderboard == ELeaderboardNames.LEAD_GeneralScore)
 			{
 				if (CurrentStoredScore >= HighScore.Instance.Names.Length || CurrentStoredScore >= HighScore.Instance.Scores.Length)
 				{
@@ -392,7 +392,7 @@ public class AchievementManager
 	private void InitInternal()
 	{
 		bIsLoggedIn = Steamworks.bUsingSteam;
-		OfflineProgress = new double[28];
+		OfflineProgress = new double[(int)EAchievementNames.ACH_Max];
 		SerializeOfflineProgress(false);
 	}
 
@@ -401,7 +401,7 @@ public class AchievementManager
 		string data = string.Empty;
 		if (bSaving)
 		{
-			for (int index = 0; index < 28; index++)
+			for (int index = 0; index < (int)EAchievementNames.ACH_Max; index++)
 			{
 				data = data + OfflineProgress[index] + ";";
 			}
@@ -435,9 +435,9 @@ public class AchievementManager
 					}
 				}
 			}
-			if (OfflineProgress[13] != 0.0)
+			if (OfflineProgress[(int)EAchievementNames.ACH_SilverBullet] != 0.0)
 			{
-				Steamworks.SetStatValue(6, (int)(OfflineProgress[13] * 25.0));
+				Steamworks.SetStatValue((int)ESteamStatNames.STAT_LongestStreak, (int)(OfflineProgress[(int)EAchievementNames.ACH_SilverBullet] * 25.0));
 			}
 		}
 	}
