@@ -530,7 +530,7 @@ public class GameManager : MonoBehaviour {
 	public static void OpenOptions(BetterPanelManager bpm, string currentPanel){
 		TopPanelManager = bpm;
 		_topRoadPanel = currentPanel;
-		((GameObject)bpm.gameObject).SetActiveRecursively(false);
+		bpm.gameObject.SetActiveRecursively(false);
 
 		AudioManager.Instance.OpenVolumeControls();
 	}
@@ -553,7 +553,7 @@ public class GameManager : MonoBehaviour {
 	public static void OpenHighScores(BetterPanelManager bpm, string currentPanel){
 		TopPanelManager = bpm;
 		_topRoadPanel = currentPanel;
-		((GameObject)bpm.gameObject).SetActiveRecursively(false);
+		bpm.gameObject.SetActiveRecursively(false);
         
 		HighScore.Instance.gameObject.SetActiveRecursively(true);
 		Stats.LoadHighScores();
