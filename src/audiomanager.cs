@@ -184,7 +184,7 @@ public class AudioManager : AudioManagerInterface
 	{
 		if (VolumeControl.active)
 		{
-			music.volume = (musicVolume = musicSlider.Value);
+			music.volume = musicVolume = musicSlider.Value;
 			sfx.volume = sfxSlider.Value;
 			click.volume = clickSlider.Value;
 		}
