@@ -62,9 +62,9 @@ public class CarControls : MonoBehaviour {
 		
 		rigidbody.velocity = new Vector3(Mathf.Clamp(rigidbody.velocity.x, -maxVelocity, maxVelocity), Mathf.Min(maxVelocity, rigidbody.velocity.y), 0.0f);
 		
-		float i = Vector3.Distance(velocity, rigidbody.velocity);
-		if(i > 40.0f) {
-			soundSource.volume = i/80.0f*0.5f;
+		float velocityChange = Vector3.Distance(velocity, rigidbody.velocity);
+		if(velocityChange > 40.0f) {
+			soundSource.volume = velocityChange/80.0f*0.5f;
 			soundSource.pitch = UnityEngine.Random.Range(0.9f, 1.1f);
 			soundSource.PlayOneShot(crashSound);
 		}
