@@ -25,12 +25,12 @@ public class MobileDebug : MonoBehaviour
     {
         if (text != null)
         {
-			Vector3 pooper = Camera.mainCamera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0.0f));
+			Vector3 worldCorner = Camera.mainCamera.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0.0f));
             text.Text = "World Resolution: 1280 x 768" +
 			                        "\nMy Screen Resolution: " + width + " x " + height +
 			                        "\nUpdate Screen Resolution: " + Screen.width + " x " + Screen.height + 
                                     "\n\tScreen.currentResolution: " + Screen.currentResolution.width + " x " + Screen.currentResolution.height +
-			                        "\nScreen to World Point: " + pooper.x*2 + " x " + pooper.y*2;
+			                        "\nScreen to World Point: " + worldCorner.x*2 + " x " + worldCorner.y*2;
         }
     }
 
