@@ -105,7 +105,7 @@ public class DrivingPanel : MonoBehaviour {
 					string s = "You were overrun by the horde. You lost the following:";
 					for(int i = 0; i < resources.Count; i++) {
 						if(amounts[i] != 0) {
-							s += "\n" + Mathf.Abs(amounts[i]) + " " + Stats.GetResourceString(resources[i], (float) amounts[i]);
+							s += "\n" + Mathf.Abs(amounts[i]) + " " + Stats.GetResourceString(resources[i], amounts[i]);
 						}
 					}
 					if(deadMan != null) {
