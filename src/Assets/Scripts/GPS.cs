@@ -105,11 +105,11 @@ public class GPS : MonoBehaviour
 			_showedDistance = true;
 			
 			/* Reset the location state back to normal (0) */
-			Stats.LocationState = 0;
+			Stats.LocationState = (int)Stats.eMapLocation.LocationState_Driving;
 			
 			Stats.Save();
 		}
-		else if (Stats.LocationState == 1 || Stats.LocationState == 2)
+		else if (Stats.LocationState == (int)Stats.eMapLocation.LocationState_Traveling || Stats.LocationState == (int)Stats.eMapLocation.LocationState_City)
 		{
 			//Setup
 			GameManager.AtCity = true;
@@ -117,7 +117,7 @@ public class GPS : MonoBehaviour
 				cityPanel.VisitCity(CurrentLandmark().Name, CurrentLandmark().splashID);
 			else cityPanel.VisitCity();
 		}
-		else if (Stats.LocationState == 3)
+		else if (Stats.LocationState == (int)Stats.eMapLocation.LocationState_Fording)
 		{
 			// We were in the Fording State so Fork
 			GameManager.Transition("Fording");
@@ -224,7 +224,7 @@ public class GPS : MonoBehaviour
 					Debug.Log("At Landmark " + Stats.LocationState);
 					if (!_showedDistance)
 					{
-						if (Stats.LocationState == 4 || Stats.LocationState == 0)
+						if (Stats.LocationState == 4 || Stats.LocationState == (int)Stats.eMapLocation.LocationState_Driving)
 						{
 							if (Stats.Endless) 
 								GenerateEndlessLandmark();
@@ -329,13 +329,13 @@ public class GPS : MonoBehaviour
 					moveState = eMoveState.Delay;
 				}
 				
-				if (DistanceToLandmark()<= MoveSpeed && Stats.LocationState == 0 && !_skipMove && CurrentLandmark().Name != Landmarks[0].Name)
+				if (DistanceToLandmark()<= MoveSpeed && Stats.LocationState == (int)Stats.eMapLocation.LocationState_Driving && !_skipMove && CurrentLandmark().Name != Landmarks[0].Name)
 				{
 					MoveSpeed = DistanceToLandmark();
 					if (!Stats.bTutorial)
 					{
 						GameManager.AtCity = true;
-						Stats.LocationState = 1;
+						Stats.LocationState = (int)Stats.eMapLocation.LocationState_Traveling;
 						if (_pendingEvent != null && _pendingEvent.GetEventKind() == eEvent.POI)
 						{
 							_pendingEvent = null;
@@ -398,7 +398,7 @@ public class GPS : MonoBehaviour
 					}
 					else if (Stats.LocationState == 4 && !AtLandmark())
 					{
-						Stats.LocationState = 0;
+						Stats.LocationState = (int)Stats.eMapLocation.LocationState_Driving;
 						Stats.Save();
 					}
 					else if (_displayText.Count > 0)
@@ -463,7 +463,7 @@ public class GPS : MonoBehaviour
 						hasSolar = true;
 					}
 				
-				bool atCity = Stats.LocationState == 1;
+				bool atCity = Stats.LocationState == (int)Stats.eMapLocation.LocationState_Traveling;
 				bool canVisit = CurrentLandmark() != Landmarks[0];
 				
 				if (GameManager.Transitioning())
