@@ -510,7 +510,7 @@ public class GPS : MonoBehaviour
 							
 							if (Stats.Rations == eRation.Large)
 								SkullInfo.Instance.Increment(eSkull.Travel_Max_Rations, MoveSpeed);
-							else if (Stats.Rations == eRation.None)
+							else if (Stats.Rations == eRation.Small)
 								SkullInfo.Instance.Increment(eSkull.Travel_Min_Rations, MoveSpeed);
 							
 							SkullInfo.Instance.Increment(eSkull.Travel_No_Rest, MoveSpeed);
@@ -532,7 +532,7 @@ public class GPS : MonoBehaviour
 		string temp2 = null;
 		
 		if ( _pendingEvent != null && _pendingEvent.mapEvent != null )
-			if (_pendingEvent.mapEvent.EventKind == eEvent.Random || _pendingEvent.mapEvent.EventKind == eEvent.Sickness || _pendingEvent.mapEvent.EventKind == eEvent.Weather || _pendingEvent.mapEvent.EventKind == eEvent.Combat)
+			if (_pendingEvent.mapEvent.EventKind == eEvent.Resource || _pendingEvent.mapEvent.EventKind == eEvent.Sickness || _pendingEvent.mapEvent.EventKind == eEvent.Weather || _pendingEvent.mapEvent.EventKind == eEvent.Combat)
 			{
 				temp2 = MapEvents.Instance.ApplyPendingEvent(_pendingEvent);
 			}

@@ -7,6 +7,5 @@ public enum eEvent
     Tombstone,
     Weather,
     Combat,
-    Special,
-    Random = Resource
+    Special
 }

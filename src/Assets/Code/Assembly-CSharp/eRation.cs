@@ -2,6 +2,5 @@ public enum eRation
 {
     Small,
     Medium,
-    Large,
-    None = Small
+    Large
 }
