@@ -529,12 +529,12 @@ public class GPS : MonoBehaviour
 	{
 		Stack<string> tempStack;
 		string temp = null;
-		string temp2 = null;
+		string eventMessage = null;
 		
 		if ( _pendingEvent != null && _pendingEvent.mapEvent != null )
 			if (_pendingEvent.mapEvent.EventKind == eEvent.Resource || _pendingEvent.mapEvent.EventKind == eEvent.Sickness || _pendingEvent.mapEvent.EventKind == eEvent.Weather || _pendingEvent.mapEvent.EventKind == eEvent.Combat)
 			{
-				temp2 = MapEvents.Instance.ApplyPendingEvent(_pendingEvent);
+				eventMessage = MapEvents.Instance.ApplyPendingEvent(_pendingEvent);
 			}
 	
 		tempStack = Stats.IncrementHealth();
@@ -556,7 +556,7 @@ public class GPS : MonoBehaviour
 		temp = Stats.IncrementFood();
 		AddStringStack(temp);
 		
-		AddStringStack(temp2);
+		AddStringStack(eventMessage);
 		
 		Stats.Save();
 	}
