@@ -324,8 +324,6 @@ public class Market : MonoBehaviour {
 	
 	public static void Save()
 	{
-		bool encode = true;
-		
 		// Job Info
 		string combat1 = string.Empty;
 		string resource1 = string.Empty;	
@@ -391,14 +389,12 @@ public class Market : MonoBehaviour {
 							request + "," +
 							JobAmount + "," +
 							combatTech.name + ",";
-		Stats.SerializeString("MarketSupplyAndValue", ref serialize, encode);
+		Stats.SerializeString("MarketSupplyAndValue", ref serialize, true);
 		PreviewLabs.PlayerPrefs.Flush();
 	}
 	
 	public static void Load()
 	{
-		bool decode = false;
-		
 		// Jobs
 		string combat1 = string.Empty;
 		string resource1 = string.Empty;	
@@ -417,7 +413,7 @@ public class Market : MonoBehaviour {
 		
 		// Deserialize
 		string serialize = string.Empty;
-		Stats.SerializeString("MarketSupplyAndValue", ref serialize, decode);
+		Stats.SerializeString("MarketSupplyAndValue", ref serialize, false);
 		int line = 0;
 		while(serialize.Contains(","))
 		{
