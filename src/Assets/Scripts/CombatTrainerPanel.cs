@@ -72,10 +72,10 @@ public class CombatTrainerPanel : MonoBehaviour
 		tech3Button.Text = "None";
 		
 		//Check that we can buy this new tech and its not already on
-		bool cond1 = (Stats.Money >= 80 && !Market.combatTech.bOn);
-		tech1Button.controlIsEnabled = cond1;
-		tech2Button.controlIsEnabled = cond1;
-		tech3Button.controlIsEnabled = cond1;
+		bool canBuy = (Stats.Money >= 80 && !Market.combatTech.bOn);
+		tech1Button.controlIsEnabled = canBuy;
+		tech2Button.controlIsEnabled = canBuy;
+		tech3Button.controlIsEnabled = canBuy;
 		
 		//Slots number so we can do messages in debug
 		int debugNum = 0;

@@ -667,10 +667,10 @@ public class MapEvents : MonoBehaviour {
             targetPlayer.sickness = "too much candy";
             pe.message = targetPlayer.playerName + " ate too much candy and got an upset tummy.";
         } else if (targetPlayer.playerName.ToLower() == "chuck norris"){
-        	string _tmpSickness = targetPlayer.sickness;
+        	string sickness = targetPlayer.sickness;
         	//Capitalize the first letter
-        	_tmpSickness = _tmpSickness.Substring(0, 1).ToUpper() + _tmpSickness.Substring(1, _tmpSickness.Length - 1);
-        	pe.message = _tmpSickness + " has " + targetPlayer.playerName;
+        	sickness = sickness.Substring(0, 1).ToUpper() + sickness.Substring(1, sickness.Length - 1);
+        	pe.message = sickness + " has " + targetPlayer.playerName;
         } else {
             pe.message = targetPlayer.playerName + " has " + targetPlayer.sickness;
         }

@@ -16,7 +16,7 @@ public class PixelLine : MonoBehaviour {
 	private float percent = 1;
 	private bool firstDisable = true;
 	public bool bDrawing;
-	private int num;
+	private int lineNumber;
 	private List<GameObject> children;
 	public List<Vector2> line;
 	
@@ -31,7 +31,7 @@ public class PixelLine : MonoBehaviour {
 	
 	void Start() {
 		children = new List<GameObject>();
-		num = int.Parse( gameObject.name.Remove( 0, 10 ) );
+		lineNumber = int.Parse( gameObject.name.Remove( 0, 10 ) );
 		index = 0;
 		z = start.transform.position.z - 5;
 		startPoint = new Vector3( Three( start.transform.position.x ), Three( start.transform.position.y ), z );
@@ -111,17 +111,17 @@ public class PixelLine : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if ( num == 1 && index == 0 ) {
+		if ( lineNumber == 1 && index == 0 ) {
 			bDrawing = true;
 		}
 		if ( bDrawing ) {
-			if ( GPS.Instance.AtLandmark() && num == GPS.Instance.LandmarkCount() ) {
+			if ( GPS.Instance.AtLandmark() && lineNumber == GPS.Instance.LandmarkCount() ) {
 				percent = 1;
 			}
-			else if ( num > GPS.Instance.LandmarkCount() ) {
+			else if ( lineNumber > GPS.Instance.LandmarkCount() ) {
 				bDrawing = false;
 			}
-			else if ( num == GPS.Instance.LandmarkCount() ) {
+			else if ( lineNumber == GPS.Instance.LandmarkCount() ) {
 				percent = GPS.Instance.PercentToLandmark();
 			}
 			else {
