@@ -8,8 +8,7 @@ public class CarUp
 	
 	public void Serialize(string SlotPrefix, bool bSaving)
     {
-        int tempSlot = 0;
-        tempSlot = (int)slot;
+        int tempSlot = (int)slot;
         
         Stats.SerializeInt(SlotPrefix + "CarPartSlot", ref tempSlot, bSaving);
             

@@ -94,20 +94,20 @@ public class StatDisplay : MonoBehaviour
 			}
 		}
 		
-		plus = (int)((float)score * (plusMod / 100.0f));
-		minus = (int)((float)score * (minusMod / 100.0f));
+		plus = (int)(score * (plusMod / 100.0f));
+		minus = (int)(score * (minusMod / 100.0f));
 		
 		if (Stats.Baby)
 		{
 			float mod = EndlessModifiers.Instance.FindModifier("Baby On Board").scoreMod;
-			score += (int)((float)score * (mod / 100.0f));
+			score += (int)(score * (mod / 100.0f));
 		}
 		
 		score += plus;
 		score += minus;
 		score -= Stats.TimeTaken * 5;
 
-		score = (int)Mathf.Max(0, score);
+		score = Mathf.Max(0, score);
 
 		return(score);
 	}

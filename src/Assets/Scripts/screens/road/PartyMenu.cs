@@ -82,7 +82,7 @@ public class PartyMenu : MonoBehaviour {
 		score += neg;
 		
 		score -= Stats.TimeTaken * 5;
-		score = (int)Mathf.Max( 0.0f, (float)score );
+		score = (int)Mathf.Max( 0.0f, score );
 		return score;
 	}
 	
