@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The CloseEncounter scene (J36 zombie, J37 hostage, J38 put-down): launched as the game launches it, played with the slingshot drag.
+// The CloseEncounter scene (zombie, hostage, put-down): launched as the game launches it, played with the slingshot drag.
 public class CloseEncounterTests
 {
 	// a new game with a party of five and 10 ammo, then the template launched as a road event, the put-down panel or a POI would

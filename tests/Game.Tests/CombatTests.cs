@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The Combat scene (J35, J39-J45): a saved fight continued from the title, played with mouse drags and keys until it ends.
+// The Combat scene: a saved fight continued from the title, played with mouse drags and keys until it ends.
 public class CombatTests
 {
 	// a game saved in the middle of a fight, taken up with Title's Continue; the fight's start screen is showing

@@ -1,4 +1,4 @@
-// Credits, the driving game "Fuck", the Restart scene and the development build's debug tools (J46-J49).
+// Credits, the driving game "Fuck", the Restart scene and the development build's debug tools.
 using UnityEngine;
 using Xunit;
 
@@ -9,7 +9,6 @@ public class MiscTests
 		get { return CarControls.Instance.transform.position; }
 	}
 
-	// J46
 	[Fact]
 	public void CreditsCountTheZombiesRunOverAndSkipToTitle()
 	{
@@ -29,7 +28,6 @@ public class MiscTests
 		}
 	}
 
-	// J47
 	[Fact]
 	public void DrivingWestLoadsTheNextZoneAndAStarvingMemberDies()
 	{
@@ -51,7 +49,6 @@ public class MiscTests
 		}
 	}
 
-	// J48
 	[Fact]
 	public void RestartClearsEverythingAndGoesToTitle()
 	{
@@ -68,7 +65,6 @@ public class MiscTests
 		}
 	}
 
-	// J49
 	[Fact]
 	public void DebugMenuSetsFoodAndLoadsCredits()
 	{

@@ -234,7 +234,7 @@ public class RoadTests
 		}
 	}
 
-	// J10: a member who dies on an endless road keeps, in his own slot, the miles at which he died, and the endless score counts them
+	// a member who dies on an endless road keeps, in his own slot, the miles at which he died, and the endless score counts them
 	[Fact]
 	public void EndlessDeathCountsTheMilesAtWhichTheMemberDied()
 	{

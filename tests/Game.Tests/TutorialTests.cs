@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J5: the tutorial played from New Game, each step handing on to the next, until the game is a normal one on the road
+// The tutorial played from New Game, each step handing on to the next, until the game is a normal one on the road
 public class TutorialTests
 {
 	// the player's shot at the nearest live zombie: a drag from the middle of the screen toward it, and let go
