@@ -51,7 +51,7 @@ public class PauseMenu : MonoBehaviour {
 	}
 	
 	public void Options() {
-		GameManager.OpenOptions( _pausePanelManager, base.name );
+		GameManager.OpenOptions( _pausePanelManager, name );
 	}
 	
 	public void Quit() {
